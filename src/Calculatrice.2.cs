@@ -17,6 +17,7 @@ public partial class calculatrice : MonoBehaviour
 			GameObject.Find("0_TITLE").GetComponent<UILabel>().text = PlayerName;
 
 			p_Infos = 1; // 1st time
+			PlayerLevel = p_Infos;
 			PlayerPrefs.SetInt("SAVE"+Charselect+"_0", p_Infos);
 
 			PlayerSpellsLearnt = 1; // 2STATE SPELLS

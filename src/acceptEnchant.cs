@@ -55,7 +55,7 @@ public class acceptEnchant : MonoBehaviour {
 		
 		// The minimum price is ceil(LEVEL/3). At LEVEL 10, minus stays disabled at 4 gems or
 		// fewer.
-		if (nombreEnchant > 1 && nombreEnchant >= (int)Mathf.Ceil(stuffToModify.LEVEL/3f)) GameObject.Find("GEM_MINUS").GetComponent<UIButton>().isEnabled = true;
+		if (nombreEnchant > 1 && nombreEnchant > (int)Mathf.Ceil(stuffToModify.LEVEL/3f)) GameObject.Find("GEM_MINUS").GetComponent<UIButton>().isEnabled = true;
 		else GameObject.Find("GEM_MINUS").GetComponent<UIButton>().isEnabled = false;
 
 		if (nombreEnchant < myCalc.PlayerGems) GameObject.Find("GEM_PLUS").GetComponent<UIButton>().isEnabled = true;

@@ -56,7 +56,7 @@ public class buttonMerchant : MonoBehaviour
 		// A weapon of quality above 1 bought from the merchant gets the sorry box instead of a
 		// purchase whenever the SOUNDMODE preference is not 1.
 		if (myCalc.activeItemFamily == 4 && ButtonSell.text == Localization.instance.Get ("MERCHANT_BUY") && Item.quality > 1 && PlayerPrefs.GetInt ("SOUNDMODE") != 1) {
-			myCalc.showCloseBox(1,gameObject,Localization.instance.Get ("GAME_SORRY_TITLE"),Localization.instance.Get ("GAME_SORRY_PREMIUM"));
+			myCalc.showCloseBox(2,gameObject,Localization.instance.Get ("GAME_SORRY_TITLE"),Localization.instance.Get ("GAME_SORRY_PREMIUM"));
 		} else {
 			// The mode is read from the button label. It is buy only while the label equals the
 			// localized MERCHANT_BUY text.
@@ -129,9 +129,9 @@ public class buttonMerchant : MonoBehaviour
 					} else if (Item.family == 24) {
 						monitemtext = Localization.instance.Get ("GAME_ITEM") + " \n[FFD700]" + Localization.instance.Get ("ITEM_POTION_HOMEWRAP") + "\n[FFFFFF]" + Localization.instance.Get ("GAME_PRICE") + "\n[4169E1]"+Item.PRICE;
 					} else if (Item.family == 25) {
-						monitemtext = Localization.instance.Get ("GAME_ITEM") + " \n[FFD700]" + Localization.instance.Get ("ITEM_POTION_MP5") + "\n[FFFFFF]" + Localization.instance.Get ("GAME_PRICE") + "\n[4169E1]"+Item.PRICE;
-					} else if (Item.family == 26) {
 						monitemtext = Localization.instance.Get ("GAME_ITEM") + " \n[FFD700]" + Localization.instance.Get ("ITEM_POTION_HP5") + "\n[FFFFFF]" + Localization.instance.Get ("GAME_PRICE") + "\n[4169E1]"+Item.PRICE;
+					} else if (Item.family == 26) {
+						monitemtext = Localization.instance.Get ("GAME_ITEM") + " \n[FFD700]" + Localization.instance.Get ("ITEM_POTION_MP5") + "\n[FFFFFF]" + Localization.instance.Get ("GAME_PRICE") + "\n[4169E1]"+Item.PRICE;
 					}
 					myCalc.showConfirmBox(1,2,gameObject,Localization.instance.Get ("GAME_BUY_TITLE"),monitemtext);
 				}
@@ -205,7 +205,7 @@ public class buttonMerchant : MonoBehaviour
 						myCalc.Merchant_Random[myCalc.activeItem] = null;
 					}
 					
-					myCalc.PlayerGold = myCalc.PlayerGold + Item.PRICE;
+					myCalc.PlayerGold = myCalc.PlayerGold - Item.PRICE;
 					
 					// Weapons and families 101 to 499 move into the free slot. The slot's empty
 					// placeholder loses its collider while occupied. A sale turns it back on.

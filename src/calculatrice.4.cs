@@ -25,7 +25,7 @@ public partial class calculatrice : MonoBehaviour {
 				damage -= armor; // Calcul des dégats
 			}
 			else { // Attaque physique
-				damage = Random.Range(maxDamage, minDamage+1); // calcul gros coup
+				damage = Random.Range(minDamage, maxDamage+1); // calcul gros coup
 				
 				// armorBoostAmount is a flat bonus added to armour before the random roll.
 				if (BoostArmor) {

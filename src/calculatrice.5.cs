@@ -255,7 +255,7 @@ public partial class calculatrice : MonoBehaviour {
             if (PlayerSpells[13] > 0)
             {
                 msg += "[4169E1]" + Localization.instance.Get("GAME_ACTUAL_LEVEL") + " " + PlayerSpells[13] + "\r\n";
-                dest = 5 + ((PlayerSpells[12] - 1) * 3);
+                dest = 5 + ((PlayerSpells[13] - 1) * 3);
                 msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
                 // Armor is 9 × level percent. For example, level 5 shows 45% and level 20 shows
                 // 180%.
@@ -269,7 +269,7 @@ public partial class calculatrice : MonoBehaviour {
             {
                 msg += "\r\n";
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_NEXT_LEVEL") + "  \r\n";
-                dest = 5 + (PlayerSpells[12] * 3);
+                dest = 5 + (PlayerSpells[13] * 3);
                 msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
                 dest = 9 * (PlayerSpells[13] + 1);
                 msg += "[4169E1]" + Localization.instance.Get("STATS_ARMOR") + " [FFFFFF]" + dest + "%\r\n";

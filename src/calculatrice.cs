@@ -346,6 +346,8 @@ public partial class calculatrice : MonoBehaviour {
 	}
 	
 	public void staticPanel(bool isstatic){
+		panel.widgetsAreStatic = isstatic ;
+		panelUI.widgetsAreStatic = isstatic ;
 	}
 	
 		
@@ -683,4 +685,129 @@ public partial class calculatrice : MonoBehaviour {
 	
 	Camera GUICamera;
 	int barPosition = 0 ;
+	
+	//------------------------------------------
+	//   SAUVEGARDE : checksum, objets, serveur
+	//------------------------------------------
+	
+	/// <summary>
+	/// Lower-case hex MD5 of the UTF-8 text.
+	/// </summary>
+	public string Md5Sum(string strToEncrypt){
+		byte[] hashBytes = System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(strToEncrypt));
+		string hashString = string.Empty;
+		for(int i = 0 ; i < hashBytes.Length ; i++){
+			hashString += hashBytes[i].ToString("x2");
+		}
+		return hashString;
+	}
+	
+	public string base64encode(string toEncode){
+		return System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(toEncode));
+	}
+	
+	// Items are kept one a key, "SAVE"+LOADCHAR+"_STUFF_n", "_INV_n" and "_STASH_n", clear of the
+	// numbered slots 0..49 and 51..98.
+	string stuffKey(string list, int slot){
+		return "SAVE" + PlayerPrefs.GetInt("LOADCHAR") + "_" + list + "_" + slot ;
+	}
+	
+	public void saveActualStuff(){
+		saveStuffList("STUFF", Stuff);
+		saveStuffList("INV", Inventory);
+		saveStuffList("STASH", Stash);
+	}
+	
+	/// <summary>
+	/// One line an item: its numbers, the index of its visual in Representations (-1 for none),
+	/// its icon, then its name (last, so it may hold the separator). An empty slot loses its key.
+	/// </summary>
+	void saveStuffList(string list, GameObject[] items){
+		for(int i = 0 ; i < items.Length ; i++){
+			if(items[i]){
+				itemStuff item = items[i].GetComponent<itemStuff>();
+				PlayerPrefs.SetString(stuffKey(list,i), item.LEVEL+";"+item.family+";"+item.type+";"+item.quality+";"+item.stuffEquipable+";"
+					+item.DMGMin+";"+item.DMGMax+";"+item.STR+";"+item.DEX+";"+item.INT+";"+item.VIT+";"+item.RESIST+";"+item.HP+";"+item.MP+";"+item.ARMOR+";"
+					+item.PRICE+";"+item.sellPrice+";"+System.Array.IndexOf(Representations,item.Visual)+";"
+					+items[i].transform.Find("Background").GetComponent<UISprite>().spriteName+";"+item.stuffName);
+			}
+			else{
+				PlayerPrefs.DeleteKey(stuffKey(list,i));
+			}
+		}
+	}
+	
+	public void loadActualStuff(){
+		loadStuffList("STUFF", Stuff);
+		loadStuffList("INV", Inventory);
+		loadStuffList("STASH", Stash);
+	}
+	
+	/// <summary>
+	/// Re-creates each saved item from the dummy prefab, as generateItem does, and puts it back in
+	/// its slot with Init.
+	/// </summary>
+	void loadStuffList(string list, GameObject[] items){
+		for(int i = 0 ; i < items.Length ; i++){
+			if(PlayerPrefs.HasKey(stuffKey(list,i))){
+				string[] v = PlayerPrefs.GetString(stuffKey(list,i)).Split(new char[]{';'}, 20);
+				
+				GameObject container = Instantiate(dummy) as GameObject;
+				container.transform.parent = GameObject.Find("UITemp").transform;
+				UIPanel panelCleaner = container.GetComponent<UIPanel>();
+				if (panelCleaner) {Destroy(panelCleaner);}
+				
+				itemStuff STUFF = container.GetComponent<itemStuff>();
+				STUFF.LEVEL = int.Parse(v[0]);
+				STUFF.family = int.Parse(v[1]);
+				STUFF.type = int.Parse(v[2]);
+				STUFF.quality = int.Parse(v[3]);
+				STUFF.stuffEquipable = int.Parse(v[4]);
+				STUFF.DMGMin = int.Parse(v[5]);
+				STUFF.DMGMax = int.Parse(v[6]);
+				STUFF.STR = int.Parse(v[7]);
+				STUFF.DEX = int.Parse(v[8]);
+				STUFF.INT = int.Parse(v[9]);
+				STUFF.VIT = int.Parse(v[10]);
+				STUFF.RESIST = int.Parse(v[11]);
+				STUFF.HP = int.Parse(v[12]);
+				STUFF.MP = int.Parse(v[13]);
+				STUFF.ARMOR = int.Parse(v[14]);
+				STUFF.PRICE = int.Parse(v[15]);
+				STUFF.sellPrice = int.Parse(v[16]);
+				if(int.Parse(v[17]) > -1) STUFF.Visual = Representations[int.Parse(v[17])];
+				container.transform.Find("Background").GetComponent<UISprite>().spriteName = v[18];
+				container.transform.Find("Background").transform.localScale = new Vector3(70,70,0);
+				STUFF.stuffName = v[19];
+				
+				if(list == "STUFF") STUFF.stuffPosition = i;
+				else if(list == "INV") STUFF.invPosition = i;
+				else STUFF.stashPosition = i;
+				STUFF.Init();
+				// inventory and stash items can be dragged, as the looted ones
+				if(list != "STUFF") container.GetComponent<UIDragObject>().enabled = true;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Sends the character's save to the server savePremium talks to, then lets the close button
+	/// of the box be pressed again.
+	/// </summary>
+	public System.Collections.IEnumerator webSave(){
+		int Charselect = PlayerPrefs.GetInt("LOADCHAR");
+		string saveData = PlayerPrefs.GetString("ACCOUNT")+"##"+PlayerPrefs.GetString("SOUNDVOLUM")+"##"+Charselect+"##"+PlayerPrefs.GetString("SAVE"+Charselect+"_CHARNAME")+"##"+PlayerPrefs.GetString("VER"+Charselect)+"#";
+		for(int a = 0 ; a < 99 ; a++){
+			if(a == 26) saveData += "#" + PlayerPrefs.GetFloat("SAVE"+Charselect+"_26");
+			else saveData += "#" + PlayerPrefs.GetInt("SAVE"+Charselect+"_"+a);
+		}
+		for(int i = 0 ; i < Stuff.Length ; i++) saveData += "##" + PlayerPrefs.GetString(stuffKey("STUFF",i));
+		for(int i = 0 ; i < Inventory.Length ; i++) saveData += "##" + PlayerPrefs.GetString(stuffKey("INV",i));
+		for(int i = 0 ; i < Stash.Length ; i++) saveData += "##" + PlayerPrefs.GetString(stuffKey("STASH",i));
+		
+		WWW wwwSave = new WWW("http://www.game-server.example/deprofundis_restore?d="+base64encode(saveData)+"&e="+Time.deltaTime);
+		yield return wwwSave;
+		
+		GameObject.Find("ConfirmButtonClose").GetComponent<UIButton>().isEnabled = true;
+	}
 }

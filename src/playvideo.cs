@@ -14,5 +14,6 @@ public class  playvideo : MonoBehaviour {
 	
 
 	public void playmyvideo () {
+		((MovieTexture)renderer.material.mainTexture).Play();
 	}
 }

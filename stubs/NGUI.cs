@@ -1,0 +1,208 @@
+// Stand-in for NGUI 2 (Tasharen) and its HUD text add-on: the widgets, button, checkbox, tweens, tools and localization the scripts use.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour {
+	public int depth;
+	public Color color = new Color(1f,1f,1f,1f);
+	public float alpha {
+		get { return color.a; }
+		set { color.a = value; }
+	}
+}
+
+public class UISprite : UIWidget {
+	public string spriteName;
+}
+
+public class UILabel : UIWidget {
+	public string text = "";
+}
+
+public class UITexture : UIWidget {
+	public Texture mainTexture;
+}
+
+public class UIPanel : MonoBehaviour {
+	public bool widgetsAreStatic;
+}
+
+/// <summary>
+/// A button is enabled while its collider is: the camera only sends presses to enabled colliders.
+/// </summary>
+public class UIButton : MonoBehaviour {
+	public GameObject tweenTarget;
+	public bool isEnabled {
+		get { Collider col = collider; return col && col.enabled; }
+		set { Collider col = collider; if (col) col.enabled = value; }
+	}
+	void Awake () {
+		if (tweenTarget == null) tweenTarget = gameObject;
+	}
+}
+
+/// <summary>
+/// A click toggles it; a radio box (radioButtonRoot set) that is checked stays checked. Checking one
+/// unchecks the other checkboxes under the same root. Every change sends functionName to eventReceiver.
+/// </summary>
+public class UICheckbox : MonoBehaviour {
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
+	public Transform radioButtonRoot;
+	bool mChecked;
+	public bool isChecked {
+		get { return mChecked; }
+		set { Set(value); }
+	}
+	void OnClick () {
+		if (radioButtonRoot != null && mChecked) return;
+		if (enabled) isChecked = !mChecked;
+	}
+	void Set (bool state) {
+		if (mChecked == state) return;
+		mChecked = state;
+		if (state && radioButtonRoot != null) {
+			foreach (UICheckbox cb in radioButtonRoot.gameObject.GetComponentsInChildren<UICheckbox>()) {
+				if (cb != this) cb.Set(false);
+			}
+		}
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName)) eventReceiver.SendMessage(functionName, mChecked);
+	}
+}
+
+public class UIDragObject : MonoBehaviour {
+}
+
+public class UIAnchor : MonoBehaviour {
+}
+
+public class IgnoreTimeScale : MonoBehaviour {
+}
+
+/// <summary>
+/// While enabled, moves transform.localPosition from `from` to `to` over duration seconds of game
+/// time, after delay; then disables itself. Reset starts it over.
+/// </summary>
+public class TweenPosition : MonoBehaviour {
+	public Vector3 from;
+	public Vector3 to;
+	public float delay;
+	public float duration = 1f;
+	float mTime;
+	public void Reset () {
+		mTime = 0f;
+	}
+	void Update () {
+		mTime += Time.deltaTime;
+		if (mTime < delay) return;
+		float f = duration > 0f ? (mTime - delay) / duration : 1f;
+		if (f > 1f) f = 1f;
+		transform.localPosition = new Vector3(from.x + (to.x - from.x) * f, from.y + (to.y - from.y) * f, from.z + (to.z - from.z) * f);
+		if (f >= 1f) enabled = false;
+	}
+}
+
+/// <summary>
+/// While enabled, fades the alpha of the widget on its object from `from` to `to`, like TweenPosition.
+/// </summary>
+public class TweenAlpha : MonoBehaviour {
+	public float from = 1f;
+	public float to = 1f;
+	public float delay;
+	public float duration = 1f;
+	float mTime;
+	public void Reset () {
+		mTime = 0f;
+	}
+	void Update () {
+		mTime += Time.deltaTime;
+		if (mTime < delay) return;
+		float f = duration > 0f ? (mTime - delay) / duration : 1f;
+		if (f > 1f) f = 1f;
+		UIWidget w = GetComponent<UIWidget>();
+		if (w != null) w.alpha = from + (to - from) * f;
+		if (f >= 1f) enabled = false;
+	}
+}
+
+public static class NGUITools {
+	public static float soundVolume = 1f;
+	static NGUITools () {
+		Host.OnReset += () => { soundVolume = 1f; };
+	}
+	/// <summary>
+	/// Instantiates prefab under parent, at the parent's origin.
+	/// </summary>
+	public static GameObject AddChild (GameObject parent, GameObject prefab) {
+		GameObject go = (GameObject)Object.Instantiate(prefab);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = new Vector3(0f,0f,0f);
+		return go;
+	}
+}
+
+/// <summary>
+/// Texts of the current language, read from the language file's "KEY = value" lines ("\n" in a
+/// value is a line break). Setting currentLanguage loads that file; an empty name keeps the
+/// current language; without a file the name changes and the texts stay. English at first.
+/// </summary>
+public class Localization {
+	static Localization mInstance;
+	static Localization () {
+		Host.OnReset += () => { mInstance = null; };
+	}
+	public static Localization instance {
+		get {
+			if (mInstance == null) {
+				mInstance = new Localization();
+				mInstance.currentLanguage = "english";
+			}
+			return mInstance;
+		}
+	}
+	string mLanguage;
+	Dictionary<string,string> mDictionary = new Dictionary<string,string>();
+	public string currentLanguage {
+		get { return mLanguage; }
+		set {
+			if (string.IsNullOrEmpty(value)) return;
+			mLanguage = value;
+			string text = Host.ReadText(value);
+			if (text == null) return;
+			mDictionary.Clear();
+			foreach (string line in text.Split('\n')) {
+				int eq = line.IndexOf('=');
+				if (eq < 1) continue;
+				mDictionary[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
+			}
+		}
+	}
+	public string Get (string key) {
+		string val;
+		return mDictionary.TryGetValue(key, out val) ? val : key;
+	}
+}
+
+/// <summary>
+/// Floating texts; what it shows is kept in `shown`.
+/// </summary>
+public class HUDText : MonoBehaviour {
+	public List<string> shown = new List<string>();
+	public void Add (object text, Color color, float stay) {
+		shown.Add(text.ToString());
+	}
+}
+
+public class HUDRoot : MonoBehaviour {
+	public static GameObject go;
+	static HUDRoot () {
+		Host.OnReset += () => { go = null; };
+	}
+	void Awake () {
+		go = gameObject;
+	}
+}
+
+public class UIFollowTarget : MonoBehaviour {
+	public Transform target;
+}
