@@ -65,9 +65,11 @@ public static class GameScenes {
 		return Prefab(go);
 	}
 	static GameObject[] Family(string name, bool elite) { return new GameObject[] { Monster(name, elite) }; }
-	static void Families(GameObject[][] f) {
-		for (int i = 0; i < 5; i++) f[i] = Family("monster_family" + (i + 1), false);
-		for (int i = 0; i < 4; i++) f[5 + i] = Family("monster_elite" + (i + 1), true);
+	/// family1..5, then elite1..4 (elites glow on the ground).
+	static GameObject[][] Families() {
+		GameObject[][] f = new GameObject[9][];
+		for (int i = 0; i < 9; i++) f[i] = Family(i < 5 ? "monster_family" + (i + 1) : "monster_elite" + (i - 4), i >= 5);
+		return f;
 	}
 
 	/// lootDrop prefabs by name: bag of an item (three quality highlights), gold, gem, scroll, HP and MP potions.
@@ -288,14 +290,13 @@ public static class GameScenes {
 		UITuto master = Get<UITuto>(tuto);
 		master.images = new Texture[] { new Texture2D(), new Texture2D(), new Texture2D() };
 		Obj("TutorielPic", tuto, typeof(MeshRenderer));
-		UIButton next = null, previous = null;
-		for (int a = 1; a <= 3; a++) {
-			GameObject b = Button(new[] { "", "TutoNext", "TutoPrevious", "TutoClose" }[a], tuto, typeof(UITuto));
-			Get<UITuto>(b).action = a;
-			if (a == 1) next = Get<UIButton>(b);
-			if (a == 2) previous = Get<UIButton>(b);
+		string[] pages = { "TutoNext", "TutoPrevious", "TutoClose" };   // UITuto.action 1..3, paging through the parent's images
+		for (int i = 0; i < 3; i++) Button(pages[i], tuto, typeof(UITuto)).GetComponent<UITuto>().action = i + 1;
+		foreach (UITuto t in tuto.GetComponentsInChildren<UITuto>()) {
+			t.master = master;
+			t.NextButton = Get<UIButton>(GameObject.Find("TutoNext"));
+			t.PreviousButton = Get<UIButton>(GameObject.Find("TutoPrevious"));
 		}
-		foreach (UITuto t in tuto.GetComponentsInChildren<UITuto>()) { t.master = master; t.NextButton = next; t.PreviousButton = previous; }
 		Button("TutoOpen", options, typeof(UITuto)).GetComponent<UITuto>().action = 4;
 		GameObject loader = Obj("Loader", panel);
 		Label("loaderTips", loader);
@@ -341,8 +342,7 @@ public static class GameScenes {
 		Obj("cameramonster", null, typeof(Camera)).GetComponent<Camera>().enabled = false;
 
 		spawner group = At(Area("SPAWNER_1", null, 10), 30, 0, 30).AddComponent<spawner>();
-		GameObject[][] f = new GameObject[9][];
-		Families(f);
+		GameObject[][] f = Families();
 		group.family1 = f[0]; group.family2 = f[1]; group.family3 = f[2]; group.family4 = f[3]; group.family5 = f[4];
 		group.elite1 = f[5]; group.elite2 = f[6]; group.elite3 = f[7]; group.elite4 = f[8];
 		spawn_lefaric boss = At(Obj("SPAWN_BOSS", null), 80, 0, 80).AddComponent<spawn_lefaric>();
@@ -370,8 +370,7 @@ public static class GameScenes {
 	static void Arena() {
 		GameObject[] loots = Loots();
 		At(Obj("SPAWNFROM_0", null), 0, 0, 0);
-		GameObject[][] f = new GameObject[9][];
-		Families(f);
+		GameObject[][] f = Families();
 		arenaSpawner[] spawners = new arenaSpawner[2];
 		for (int i = 0; i < 2; i++) {
 			arenaSpawner s = spawners[i] = At(Area("ARENA_SPAWNER_" + (i + 1), null, 8), 30 * i - 15, 0, 30).AddComponent<arenaSpawner>();

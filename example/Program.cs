@@ -61,10 +61,11 @@ public static class Program {
 	}
 
 	static void Show(GameObject go) {
-		Host.Log(go.name + " position " + go.transform.position + " local " + go.transform.localPosition);
+		Host.Log(go.name + " position " + go.transform.position + " local " + go.transform.localPosition + " angles " + go.transform.localEulerAngles);
 		foreach (Component c in go.GetComponentsInChildren<Component>()) {
 			if (c.gameObject != go || c is Transform) continue;
-			string state = c is Behaviour b ? (b.enabled ? "on" : "off") : c is Collider col ? (col.enabled ? "on" : "off") : "";
+			string state = c is Behaviour b ? (b.enabled ? "on" : "off") : c is Collider col ? (col.enabled ? "on" : "off") : c is Renderer r ? (r.enabled ? "on" : "off") : "";
+			if (c is Renderer rend && rend.material.mainTexture is MovieTexture movie) state += " movie " + (movie.isPlaying ? "playing" : "stopped");
 			if (c is UILabel label) state += " text \"" + label.text + "\"";
 			if (c is UISprite sprite) state += " sprite " + sprite.spriteName;
 			if (c is UITexture texture) state += " texture " + (texture.mainTexture ? texture.mainTexture.name : "none");

@@ -1,4 +1,4 @@
-// Stands in for the game's missing ShowHP component: the class only, no member of it is used.
+// A monster's HP display: no member of it is used by this code.
 using UnityEngine;
 
 public class ShowHP : MonoBehaviour {

@@ -805,7 +805,7 @@ public partial class calculatrice : MonoBehaviour {
 		for(int i = 0 ; i < Inventory.Length ; i++) saveData += "##" + PlayerPrefs.GetString(stuffKey("INV",i));
 		for(int i = 0 ; i < Stash.Length ; i++) saveData += "##" + PlayerPrefs.GetString(stuffKey("STASH",i));
 		
-		WWW wwwSave = new WWW("http://www.game-server.example/deprofundis_restore?d="+base64encode(saveData)+"&e="+Time.deltaTime);
+		WWW wwwSave = new WWW("http://www.game-server.example/save?d="+base64encode(saveData)+"&e="+Time.deltaTime);
 		yield return wwwSave;
 		
 		GameObject.Find("ConfirmButtonClose").GetComponent<UIButton>().isEnabled = true;

@@ -1,4 +1,4 @@
-// Stands in for the game's missing hero component (on "Hero"): the fields and methods the other scripts use, no movement, combat or AI.
+// The hero (on "Hero"): the state, spells, debuffs and messages the other scripts use; movement, combat and AI are not part of this code.
 using UnityEngine;
 
 public class characterControl : MonoBehaviour {

@@ -1,4 +1,4 @@
-// Stands in for the game's missing item component (on the item prefab `dummy`): its fields, Init() that puts it in its slot, and its selection on press.
+// An item (on the item prefab `dummy`): its fields, Init() that puts it in its slot, and its selection on press.
 using UnityEngine;
 
 public class itemStuff : MonoBehaviour {
@@ -101,7 +101,7 @@ public class itemStuff : MonoBehaviour {
 	/// <summary>
 	/// On release the item becomes the selection: activeItem/activeItemFamily (1 inventory, 2
 	/// stash, 4..7 merchant lists, 0 for equipped items), its details, its ACTIVE marker and the
-	/// buy/sell and drop buttons. With the upgrade window open, an equipment item is also handed to
+	/// buy/sell and drop buttons. With the upgrade window open, the item is also handed to
 	/// the upgrade at its minimum price.
 	/// </summary>
 	void OnPress (bool isDown) {
@@ -147,25 +147,16 @@ public class itemStuff : MonoBehaviour {
 			showMarker("INVENTORY_ACTIVE",true) ;
 			myCalc.activateDrop() ;
 			// selling only while the merchant window is open
-			if(myCalc.UIMerchant.transform.localPosition.x > -500f && sellPrice > 0)
+			if(myCalc.UIMerchant.transform.localPosition.x > -500f)
 				myCalc.activateSell(Localization.instance.Get("MERCHANT_SELL")) ;
 			else
 				myCalc.unactivateSell() ;
 		}
 		myCalc.afficheInfos(this,0) ;
 		
-		// upgrade window open: equipment below level 40 goes to the upgrade, anything else shows
-		// the refusal mark
-		if(myCalc.UIUpgrade.transform.localPosition.x > -500f){
-			if(family < 13 && LEVEL < 40){
-				GameObject.Find("FALSE_UPGRADE").GetComponent<UISprite>().enabled = false ;
-				GameObject.Find("ButtonEnchant").GetComponent<acceptEnchant>().tryToEnchant(gameObject,(int)Mathf.Ceil(LEVEL/3f)) ;
-			}
-			else{
-				GameObject.Find("FALSE_UPGRADE").GetComponent<UISprite>().enabled = true ;
-				GameObject.Find("ButtonEnchant").GetComponent<UIButton>().isEnabled = false ;
-			}
-		}
+		// upgrade window open: the item goes to the upgrade at its minimum price
+		if(myCalc.UIUpgrade.transform.localPosition.x > -500f)
+			GameObject.Find("ButtonEnchant").GetComponent<acceptEnchant>().tryToEnchant(gameObject,(int)Mathf.Ceil(LEVEL/3f)) ;
 	}
 	
 	// A marker missing from the scene (the merchant and stash windows are emptied outside town)

@@ -1,4 +1,4 @@
-// Stands in for the game's missing monster component: only the fields the spawners set.
+// A monster: the fields the spawners set.
 using UnityEngine;
 
 public class monster : MonoBehaviour {

@@ -1,4 +1,4 @@
-// Stands in for the game's missing targetArea component: the class only, no member of it is used.
+// The monsters' targeting area: no member of it is used by this code.
 using UnityEngine;
 
 public class targetArea : MonoBehaviour {

@@ -168,8 +168,8 @@ public class Localization {
 			if (string.IsNullOrEmpty(value)) return;
 			mLanguage = value;
 			string text = Host.ReadText(value);
-			if (text == null) return;
 			mDictionary.Clear();
+			if (text == null) return;
 			foreach (string line in text.Split('\n')) {
 				int eq = line.IndexOf('=');
 				if (eq < 1) continue;
