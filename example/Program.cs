@@ -46,8 +46,14 @@ public static class Program {
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+	/// An object by name, or by path "PARENT/CHILD" (the first child of that name), as GameObject.Find takes it.
 	static GameObject Named(string name) {
-		GameObject go = Host.Find(name);
+		string[] path = name.Split('/');
+		GameObject go = Host.Find(path[0]);
+		for (int i = 1; i < path.Length && go != null; i++) {
+			Transform child = go.transform.Find(path[i]);
+			go = child != null ? child.gameObject : null;
+		}
 		if (go == null) Host.Log("No object named " + name);
 		return go;
 	}
