@@ -12,6 +12,7 @@ public static class Program {
 
 	/// Plays every action of the input; PlayerPrefs are written at the end, as the player does on quit.
 	public static void Run(TextReader input) {
+		Host.SceneBuilder = Scenes.Build;
 		string line;
 		while ((line = input.ReadLine()) != null) Do(line);
 		PlayerPrefs.Save();
@@ -19,7 +20,6 @@ public static class Program {
 
 	/// One host action: load SCENE, wait SECONDS, press NAME, drag NAME ONTO, enter/exit NAME OTHER, move NAME X Y Z, show NAME, pref KEY.
 	public static void Do(string line) {
-		Host.SceneBuilder = Scenes.Build;
 		string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) return;
 		Host.Log("> " + string.Join(" ", w));

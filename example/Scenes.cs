@@ -6,6 +6,8 @@ using UnityEngine;
 public static class Scenes {
 
 	public static bool Build(string name) {
+		// The loading pictures are assets of the build (Resources), there for every scene.
+		for (int i = 1; i <= 4; i++) Host.AddResource("Loader/test" + i, new Texture2D { name = "test" + i });
 		if (name == "title") Title();
 		else if (name == "preloader") Obj("preloader").AddComponent<preloader>();
 		else if (Regex.IsMatch(name, @"^CHAPTER_\d+$")) ChapterMap();
@@ -102,7 +104,6 @@ public static class Scenes {
 		GameObject fight1 = Obj("FightChar1", null, 0, 0, 6);
 		Clips(fight1, clips);
 		fight1.AddComponent<animationPlay>().required = 1;
-		for (int i = 1; i <= 4; i++) Host.AddResource("Loader/test" + i, new Texture2D { name = "test" + i });
 		GameObject pic = Obj("loaderpic", ui);
 		pic.AddComponent<loaderpic>().loader = pic.AddComponent<UITexture>();
 	}
