@@ -144,7 +144,7 @@ public static class NGUITools {
 /// <summary>
 /// Texts of the current language, read from the language file's "KEY = value" lines ("\n" in a
 /// value is a line break). Setting currentLanguage loads that file; an empty name keeps the
-/// current language; without a file the name changes and the texts stay. English at first.
+/// current language; without a file every text shows its key. English at first.
 /// </summary>
 public class Localization {
 	static Localization mInstance;
