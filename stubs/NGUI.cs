@@ -80,12 +80,10 @@ public class IgnoreTimeScale : MonoBehaviour {
 }
 
 /// <summary>
-/// While enabled, moves transform.localPosition from `from` to `to` over duration seconds of game
-/// time, after delay; then disables itself. Reset starts it over.
+/// While enabled, runs from its start to its end over duration seconds of game time, after delay;
+/// then disables itself. Reset starts it over.
 /// </summary>
-public class TweenPosition : MonoBehaviour {
-	public Vector3 from;
-	public Vector3 to;
+public abstract class UITweener : MonoBehaviour {
 	public float delay;
 	public float duration = 1f;
 	float mTime;
@@ -97,31 +95,32 @@ public class TweenPosition : MonoBehaviour {
 		if (mTime < delay) return;
 		float f = duration > 0f ? (mTime - delay) / duration : 1f;
 		if (f > 1f) f = 1f;
-		transform.localPosition = new Vector3(from.x + (to.x - from.x) * f, from.y + (to.y - from.y) * f, from.z + (to.z - from.z) * f);
+		OnUpdate(f);
 		if (f >= 1f) enabled = false;
+	}
+	protected abstract void OnUpdate (float factor);
+}
+
+/// <summary>
+/// Moves transform.localPosition from `from` to `to`.
+/// </summary>
+public class TweenPosition : UITweener {
+	public Vector3 from;
+	public Vector3 to;
+	protected override void OnUpdate (float f) {
+		transform.localPosition = from + (to - from) * f;
 	}
 }
 
 /// <summary>
-/// While enabled, fades the alpha of the widget on its object from `from` to `to`, like TweenPosition.
+/// Fades the alpha of the widget on its object from `from` to `to`.
 /// </summary>
-public class TweenAlpha : MonoBehaviour {
+public class TweenAlpha : UITweener {
 	public float from = 1f;
 	public float to = 1f;
-	public float delay;
-	public float duration = 1f;
-	float mTime;
-	public void Reset () {
-		mTime = 0f;
-	}
-	void Update () {
-		mTime += Time.deltaTime;
-		if (mTime < delay) return;
-		float f = duration > 0f ? (mTime - delay) / duration : 1f;
-		if (f > 1f) f = 1f;
+	protected override void OnUpdate (float f) {
 		UIWidget w = GetComponent<UIWidget>();
 		if (w != null) w.alpha = from + (to - from) * f;
-		if (f >= 1f) enabled = false;
 	}
 }
 
