@@ -11,7 +11,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 	public class BoxCollider : Collider { }
 
@@ -48,11 +47,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public bool mute;
-		public float volume = 1f;
-		public AudioClip clip;
 		public List<AudioClip> played = new List<AudioClip>();
 		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
-		public void Play() { played.Add(clip); }
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -62,7 +58,6 @@ namespace UnityEngine
 		public string name;
 		public int layer;
 		public WrapMode wrapMode;
-		public float speed = 1f;
 	}
 
 	/// <summary>Legacy animation: keeps its states and records what plays.</summary>
@@ -79,12 +74,9 @@ namespace UnityEngine
 			}
 		}
 		public bool Play(string name) { played.Add(name); return true; }
-		public void CrossFade(string name, float fadeLength) { played.Add(name); }
-		public void CrossFade(string name) { played.Add(name); }
+		public void CrossFade(string name, float fadeLength = 0.3f) { played.Add(name); }
 		public void Blend(string name, float targetWeight, float fadeLength) { played.Add(name); }
 		public void Stop() { }
-		public void Stop(string name) { }
-		public bool IsPlaying(string name) { return played.Count > 0 && played[played.Count - 1] == name; }
 	}
 
 	public class Animator : Behaviour
@@ -94,12 +86,5 @@ namespace UnityEngine
 		public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0f; }
 	}
 
-	public class NavMeshAgent : Behaviour
-	{
-		public float speed;
-		public Vector3 destination;
-		public void Stop() { }
-		public void Resume() { }
-		public void SetDestination(Vector3 target) { destination = target; }
-	}
+	public class NavMeshAgent : Behaviour { }
 }

@@ -225,8 +225,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner) { coroutines.RemoveAll(c => c.owner == owner); }
-
 		static bool Ready(Coroutine co)
 		{
 			switch (co.waiting)
@@ -271,11 +269,6 @@ namespace UnityEngine
 			invokes.Add((owner, method, Time.time + time, repeat));
 		}
 
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
-
 		static void RunInvokes()
 		{
 			foreach (var inv in invokes.ToArray())
@@ -307,7 +300,7 @@ namespace UnityEngine
 		{
 			if (!Pressable(go)) return false;
 			Messages.SendQuiet(go, "OnPress", true);
-			Messages.SendQuiet(go, "OnDrag", Vector2.zero);
+			Messages.SendQuiet(go, "OnDrag", null);
 			UICamera.lastHit = new RaycastHit { collider = onto ? onto.GetComponent<Collider>() : null };
 			if (go) Messages.SendQuiet(go, "OnPress", false);
 			return true;

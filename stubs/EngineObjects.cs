@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t)
@@ -36,7 +35,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			Host.ScheduleDestroy(obj, Time.time + t);
 		}
-		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 	}
 
 	public sealed class GameObject : Object
@@ -44,10 +42,7 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Component> components = new List<Component>();
 		[NonSerialized] internal bool isPrefab;
 		[NonSerialized] public readonly Transform transform;
-		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -67,19 +62,12 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return true; } }
-		public bool activeInHierarchy { get { return !isPrefab; } }
 
 		public static GameObject Find(string name) { return Host.Find(name); }
 
 		public T GetComponent<T>() where T : class
 		{
 			foreach (Component c in components) if (!c.destroyed && c is T t) return t;
-			return null;
-		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
 			return null;
 		}
 		public T GetComponentInChildren<T>() where T : class
@@ -112,16 +100,11 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { Messages.Send(this, methodName, null, false); }
 		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(this, methodName, value, true); }
 
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Component : Object
 	{
@@ -131,10 +114,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return owner.transform; } }
 		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return owner.GetComponentsInChildren<T>(); }
@@ -144,8 +125,6 @@ namespace UnityEngine
 		public Collider collider { get { return owner.collider; } }
 		public Renderer renderer { get { return owner.renderer; } }
 		public Animation animation { get { return owner.animation; } }
-		public Camera camera { get { return owner.camera; } }
-		public AudioSource audio { get { return owner.audio; } }
 	}
 
 	public class Behaviour : Component
@@ -160,13 +139,9 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName) { return Host.StartCoroutine(this, (IEnumerator)Messages.Call(this, methodName, null, false)); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this); }
 
 		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Host.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -209,12 +184,6 @@ namespace UnityEngine
 			get { return Quaternion.Euler(localEulerAngles); }
 			set { localEulerAngles = value.eulerAngles; }
 		}
-		public Quaternion rotation
-		{
-			get { return Quaternion.Euler(eulerAngles); }
-			set { eulerAngles = value.eulerAngles; }
-		}
-		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
@@ -231,7 +200,7 @@ namespace UnityEngine
 	{
 		public static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
-			GameObject source = original is Component comp ? comp.gameObject : (GameObject)original;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			List<(Component from, Component to)> pairs = new List<(Component, Component)>();
 			GameObject copy = CloneTree(source, null, map, pairs);
@@ -240,7 +209,7 @@ namespace UnityEngine
 			copy.transform.localPosition = position ?? source.transform.position;
 			copy.transform.localEulerAngles = rotation.HasValue ? rotation.Value.eulerAngles : source.transform.eulerAngles;
 			foreach (var (from, to) in pairs) Host.ComponentAdded(to);
-			return original is Component c2 ? map[c2] : copy;
+			return copy;
 		}
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
@@ -248,8 +217,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name, false);
 			map[source] = copy;
 			map[source.transform] = copy.transform;
-			copy.tag = source.tag;
-			copy.layer = source.layer;
 			if (parent != null) copy.transform.SetParentKeepLocal(parent);
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localEulerAngles = source.transform.localEulerAngles;

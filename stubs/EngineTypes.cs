@@ -31,26 +31,15 @@ namespace UnityEngine
 		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
 	}
 
-	public struct Vector2
-	{
-		public float x, y;
-		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
-	}
-
-	/// <summary>A rotation kept as Euler angles; x, y, z, w are the matching unit quaternion.</summary>
+	/// <summary>A rotation kept as Euler angles; y is the matching unit quaternion's y.</summary>
 	public struct Quaternion
 	{
 		public Vector3 eulerAngles;
 		public static Quaternion Euler(float x, float y, float z) { return new Quaternion { eulerAngles = new Vector3(x, y, z) }; }
 		public static Quaternion Euler(Vector3 euler) { return new Quaternion { eulerAngles = euler }; }
-		public static Quaternion identity { get { return Euler(0, 0, 0); } }
 		static double Half(float degrees) { return degrees * Math.PI / 360.0; }
 		// Unity's order: Z, then X, then Y.
-		public float x { get { return (float)(Math.Cos(Half(eulerAngles.y)) * Math.Sin(Half(eulerAngles.x)) * Math.Cos(Half(eulerAngles.z)) + Math.Sin(Half(eulerAngles.y)) * Math.Cos(Half(eulerAngles.x)) * Math.Sin(Half(eulerAngles.z))); } }
 		public float y { get { return (float)(Math.Sin(Half(eulerAngles.y)) * Math.Cos(Half(eulerAngles.x)) * Math.Cos(Half(eulerAngles.z)) - Math.Cos(Half(eulerAngles.y)) * Math.Sin(Half(eulerAngles.x)) * Math.Sin(Half(eulerAngles.z))); } }
-		public float z { get { return (float)(Math.Cos(Half(eulerAngles.y)) * Math.Cos(Half(eulerAngles.x)) * Math.Sin(Half(eulerAngles.z)) - Math.Sin(Half(eulerAngles.y)) * Math.Sin(Half(eulerAngles.x)) * Math.Cos(Half(eulerAngles.z))); } }
-		public float w { get { return (float)(Math.Cos(Half(eulerAngles.y)) * Math.Cos(Half(eulerAngles.x)) * Math.Cos(Half(eulerAngles.z)) + Math.Sin(Half(eulerAngles.y)) * Math.Sin(Half(eulerAngles.x)) * Math.Sin(Half(eulerAngles.z))); } }
 	}
 
 	public struct Color
@@ -73,17 +62,13 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 		internal static void Advance(float frame)
 		{
 			deltaTime = frame * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += frame;
-			frameCount++;
 		}
-		internal static void Reset() { time = deltaTime = realtimeSinceStartup = 0; frameCount = 0; timeScale = 1f; }
+		internal static void Reset() { time = deltaTime = 0; timeScale = 1f; }
 	}
 
 	public static class Random
@@ -107,10 +92,6 @@ namespace UnityEngine
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int f) { return Math.Abs(f); }
-		public static int Max(int a, int b) { return Math.Max(a, b); }
-		public static int Min(int a, int b) { return Math.Min(a, b); }
 	}
 
 	/// <summary>Typed preferences kept in the text file named by PLAYERPREFS_PATH, read when first used, written by Save.</summary>
@@ -202,7 +183,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width = 1280;
-		public static int height = 720;
 	}
 
 	public static class QualitySettings
@@ -214,7 +194,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Log(Convert.ToString(message, CultureInfo.InvariantCulture)); }
-		public static void LogWarning(object message) { Host.Log("Warning: " + message); }
 		public static void LogError(object message) { Host.Log("Error: " + message); }
 	}
 
@@ -238,8 +217,6 @@ namespace UnityEngine
 			Host.Log("WWW " + url);
 		}
 		public bool isDone { get { return true; } }
-		public string error { get { return "no network"; } }
-		public string text { get { return ""; } }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]

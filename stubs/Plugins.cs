@@ -21,15 +21,10 @@ public class KGFMessageList {
 }
 
 /// <summary>
-/// Analytics: events are kept in `events` and printed.
+/// Analytics: events are printed (and so kept in Host.Lines).
 /// </summary>
 public static class Apsalar {
-	public static List<string> events = new List<string>();
-	static Apsalar () {
-		Host.OnReset += () => { events.Clear(); };
-	}
 	public static void SendEvent (string name) {
-		events.Add(name);
 		Host.Log("Apsalar event: " + name);
 	}
 }
@@ -53,22 +48,14 @@ public class JoystickCircleForWeb : MonoBehaviour {
 }
 
 /// <summary>
-/// Billing: answers unpaid. A purchase request is kept in `requests` and printed; nothing is granted.
+/// Billing: answers unpaid. A purchase request is printed (and so kept in Host.Lines); nothing is granted.
 /// </summary>
 public static class AndroidPurchases {
-	public static bool billingStarted;
-	public static List<string> requests = new List<string>();
-	static AndroidPurchases () {
-		Host.OnReset += () => { billingStarted = false; requests.Clear(); };
-	}
 	public static void Load () {
-		billingStarted = true;
 	}
 	public static void StopInAppBilling () {
-		billingStarted = false;
 	}
 	public static void PurchaseItem (string item) {
-		requests.Add(item);
 		Host.Log("purchase request: " + item);
 	}
 }
