@@ -113,22 +113,26 @@ namespace UnityEngine
 
 		internal static void ComponentAdded(Component c)
 		{
-			if (c.gameObject.isPrefab || !(c is MonoBehaviour)) return;
-			pendingAwake.Add(c);
-			if (!building) AwakePending();
+			if (c.gameObject.isPrefab || !(c is MonoBehaviour mb)) return;
+			if (building) pendingAwake.Add(c);
+			else Awake(mb);
 		}
 
 		static void AwakePending()
 		{
 			while (pendingAwake.Count > 0)
 			{
-				Component c = pendingAwake[0];
+				MonoBehaviour mb = (MonoBehaviour)pendingAwake[0];
 				pendingAwake.RemoveAt(0);
-				MonoBehaviour mb = (MonoBehaviour)c;
-				if (mb.awoken || mb.destroyed) continue;
-				mb.awoken = true;
-				CallIfDefined(mb, "Awake");
+				Awake(mb);
 			}
+		}
+
+		static void Awake(MonoBehaviour mb)
+		{
+			if (mb.awoken || mb.destroyed) return;
+			mb.awoken = true;
+			CallIfDefined(mb, "Awake");
 		}
 
 		static void StartBehaviour(MonoBehaviour mb)
