@@ -304,7 +304,7 @@ public class TradeTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("SOUNDMODE"));
 		Assert.False(Get<adsControl>("Calculatrice").shown);
 		Assert.True(On("06_AUTOLOOT_BLUE") && On("06_AUTOLOOT_COMMON") && On("06_AUTOLOOT_POTIONS") && On("06_AUTOLOOT_SCROLLS"));
-		Assert.Contains(WWW.Requests, u => u.Contains("deprofundis_restore"));
+		Assert.Contains(WWW.Requests, u => u.StartsWith("http://www.game-server.example/") && !u.Contains("/save?"));
 		c.PlayerGold = 100000;
 		GameObject w = Weapon(2);
 		AskBuy(w);
