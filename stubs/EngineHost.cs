@@ -142,12 +142,12 @@ namespace UnityEngine
 			CallIfDefined(mb, "Start");
 		}
 
-		static void CallIfDefined(MonoBehaviour mb, string method, object arg = null, bool hasArg = false)
+		static void CallIfDefined(MonoBehaviour mb, string method)
 		{
 			if (Messages.Find(mb.GetType(), method) == null) return;
 			Guard(() =>
 			{
-				object result = Messages.Call(mb, method, arg, hasArg);
+				object result = Messages.Call(mb, method, null);
 				if (result is IEnumerator routine) mb.StartCoroutine(routine);
 			});
 		}

@@ -98,8 +98,8 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SendMessage(string methodName) { Messages.Send(this, methodName, null, false); }
-		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true); }
+		public void SendMessage(string methodName) { Messages.Send(this, methodName, null); }
+		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value); }
 
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -281,7 +281,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static object Call(MonoBehaviour target, string methodName, object value, bool hasValue)
+		public static object Call(MonoBehaviour target, string methodName, object value)
 		{
 			MethodInfo m = Find(target.GetType(), methodName);
 			if (m == null) return null;
@@ -289,9 +289,9 @@ namespace UnityEngine
 			return m.Invoke(target, args);
 		}
 
-		public static void SendQuiet(GameObject go, string methodName, object value) { Send(go, methodName, value, true, false); }
+		public static void SendQuiet(GameObject go, string methodName, object value) { Send(go, methodName, value, false); }
 
-		public static void Send(GameObject go, string methodName, object value, bool hasValue, bool requireReceiver = true)
+		public static void Send(GameObject go, string methodName, object value, bool requireReceiver = true)
 		{
 			bool received = false;
 			foreach (Component c in go.components.ToArray())
@@ -300,7 +300,7 @@ namespace UnityEngine
 				received = true;
 				Host.Guard(() =>
 				{
-					object result = Call(mb, methodName, value, hasValue);
+					object result = Call(mb, methodName, value);
 					if (result is IEnumerator routine) mb.StartCoroutine(routine);
 				});
 			}
