@@ -151,8 +151,8 @@ public partial class calculatrice : MonoBehaviour
 			Stuff[8] = go.gameObject;
 
 			// Item stats are added to both the total and the bonus fields, so the bonus fields can
-			// later be subtracted to recover the base value. The updated totals are not written to
-			// PlayerPrefs here; only damage is saved just below.
+			// later be subtracted to recover the base value. The updated totals and damage are saved
+			// just below, before the checksum.
 			PlayerSTR 		+= item.STR;
 			PlayerBonusSTR 	+= item.STR;
 			PlayerDEX 		+= item.DEX;
@@ -170,8 +170,20 @@ public partial class calculatrice : MonoBehaviour
 			PlayerMP 		+= (item.MP +( item.INT * 3 ));
 			PlayerMinDMG 	 = item.DMGMin;
 			PlayerMaxDMG 	 = item.DMGMax;
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_2", PlayerArmor);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_3", PlayerResist);
 			PlayerPrefs.SetInt("SAVE"+Charselect+"_4", PlayerMinDMG);
 			PlayerPrefs.SetInt("SAVE"+Charselect+"_5", PlayerMaxDMG);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_6", PlayerHP);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_8", PlayerMP);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_10", PlayerSTR);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_11", PlayerDEX);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_12", PlayerINT);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_13", PlayerVIT);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_14", PlayerBonusSTR);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_15", PlayerBonusDEX);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_16", PlayerBonusINT);
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_17", PlayerBonusVIT);
 
 			// refresh panels
 			refreshPanels();

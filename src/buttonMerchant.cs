@@ -194,16 +194,6 @@ public class buttonMerchant : MonoBehaviour
 						myGo = myCalc.Merchant_Random[myCalc.activeItem];
 					}
 					Item = myGo.GetComponent<itemStuff>();
-					// Removal from the stock uses Item.family, not the selected list. Families
-					// below 13 go from weapons, 22 to 199 from magic, and the rest below 999 from
-					// random.
-					if (Item.family < 13) {
-						myCalc.Merchant_weapons[myCalc.activeItem] = null;
-					} else if (Item.family > 21 && Item.family < 200) {
-						myCalc.Merchant_Magic[myCalc.activeItem] = null;
-					} else if (Item.family < 999) {
-						myCalc.Merchant_Random[myCalc.activeItem] = null;
-					}
 					
 					myCalc.PlayerGold = myCalc.PlayerGold - Item.PRICE;
 					
@@ -213,6 +203,7 @@ public class buttonMerchant : MonoBehaviour
 						Item.merchantPosition = 0;
 						Item.invPosition = invPos;
 						myCalc.Inventory[invPos] = myGo;
+						removeFromStock();
 						
 						Item.Init();
 						
@@ -245,6 +236,7 @@ public class buttonMerchant : MonoBehaviour
 						Item.merchantPosition = 0;
 						Item.invPosition = invPos;
 						myCalc.Inventory[invPos] = myGo;
+						removeFromStock();
 						
 						Item.Init();
 						
@@ -326,6 +318,23 @@ public class buttonMerchant : MonoBehaviour
 		myCalc.activeItemFamily = 0;
 		myCalc.activeItem = 0;
 		myCalc.unactivateSell();
+	}
+	
+	/// <summary>
+	/// An item moved into the inventory leaves the merchant list it was bought from
+	/// (activeItemFamily 4 to 7). Counted potions never move, so they stay on sale.
+	/// </summary>
+	void removeFromStock()
+	{
+		if (myCalc.activeItemFamily == 4) {
+			myCalc.Merchant_weapons[myCalc.activeItem] = null;
+		} else if (myCalc.activeItemFamily == 5) {
+			myCalc.Merchant_Potions[myCalc.activeItem] = null;
+		} else if (myCalc.activeItemFamily == 6) {
+			myCalc.Merchant_Magic[myCalc.activeItem] = null;
+		} else if (myCalc.activeItemFamily == 7) {
+			myCalc.Merchant_Random[myCalc.activeItem] = null;
+		}
 	}
 	
 }

@@ -92,9 +92,6 @@ public class spawner : MonoBehaviour {
         // A random count from 10% below up to 1 above, rounded up, e.g. 6 gives 5.4..7 and so
         // 6..7.
         toSpawn = (int)Mathf.Ceil(Random.Range(perimetre - (perimetre / 10f), perimetre + 1));
-        // Each PlayerMode step adds 30%, then everything is scaled by 0.85, e.g. 7 in mode 1 gives
-        // ceil(7.735) = 8.
-        toSpawn = (int)Mathf.Ceil(toSpawn * (myCalc.PlayerMode * 0.3f + 1f) * 0.85f);
     }
 
     private void CheckDistance() {
@@ -111,6 +108,10 @@ public class spawner : MonoBehaviour {
     }
 
     private void spawnMonsters() {
+        // Each PlayerMode step adds 30%, then everything is scaled by 0.85, e.g. 7 in mode 1 gives
+        // ceil(7.735) = 8. The mode is the loaded save's, read when the group spawns.
+        toSpawn = (int)Mathf.Ceil(toSpawn * (myCalc.PlayerMode * 0.3f + 1f) * 0.85f);
+
         // alea runs 0..94+PlayerLevel, so a higher player level pushes more rolls into the elite
         // bands at 96 and above.
         alea = Mathf.Floor(Random.value * (95 + myCalc.PlayerLevel));

@@ -140,14 +140,30 @@ public class TradeTests : GameTest
 	{
 		Shop();
 		c.PlayerGold = 1000;
-		GameObject p = c.Merchant_Potions[slot];
+		GameObject p = c.Merchant_Potions[slot], scroll = c.Merchant_Magic[slot];
 		AskBuy(p);
 		Press("ConfirmButtonYes");
+		Assert.Same(scroll, c.Merchant_Magic[slot]);   // issue 9 slip 1
 		Assert.Equal(2 + added, c.PotionHP);
 		Assert.Equal(2, c.PotionMP);
 		Assert.Equal(1000 - It(p).PRICE, c.PlayerGold);
 		Assert.Same(p, c.Merchant_Potions[slot]);
 		Assert.Null(c.Inventory[2]);
+		NoErrors();
+	}
+
+	[Fact]   // issue 9 slip 1: a town portal (family 24) leaves the potion list; the scroll at its index stays for sale
+	public void J33_Buy_PlacedPotionLeavesItsOwnList()
+	{
+		Shop();
+		c.PlayerGold = 1000;
+		GameObject p = c.Merchant_Potions[5], scroll = c.Merchant_Magic[5];
+		AskBuy(p);
+		Press("ConfirmButtonYes");
+		Assert.Same(p, c.Inventory[2]);
+		Assert.Null(c.Merchant_Potions[5]);
+		AskBuy(scroll);
+		Assert.Equal(L("GAME_BUY_TITLE"), Text("ConfirmTitle"));
 		NoErrors();
 	}
 

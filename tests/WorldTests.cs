@@ -268,8 +268,8 @@ public class WorldTests : GameTest
 
 	[Theory]
 	[InlineData(1, 1, 0, "14", 4, 4, 2)]
-	[InlineData(10, 6, 0, "12346789", 6, 6, 8)]
-	[InlineData(40, 3, 2, "123456789", 6, 10, 42)]
+	[InlineData(10, 6, 1, "12346789", 7, 8, 24)]
+	[InlineData(40, 3, 2, "123456789", 9, 10, 42)]
 	public void J43_SpawnerRules_FamilyByLevelCountAndOneElite(int playerLevel, int current, int mode, string families, int min, int max, int level)
 	{
 		int elites = 0;
