@@ -85,7 +85,7 @@ public class TitleTests : GameTest
 		if (url != null) Assert.StartsWith(url, said[0]);
 	}
 
-	[Fact]	// J3: the flag cycles five languages, saving "Langue" with sprite and Localization following; a restart restores it; a key without text shows the key.
+	[Fact]	// J3: the flag cycles five languages, saving "Langue" with sprite and Localization following; a restart restores it; each language's texts come from its file.
 	public void J3_Language_CyclesSavesAndRestores()
 	{
 		Load("title");
@@ -97,8 +97,9 @@ public class TitleTests : GameTest
 			Assert.Equal(langs[i], PlayerPrefs.GetString("Langue"));
 			Assert.Equal(langs[i], Localization.instance.currentLanguage);
 			Assert.Equal(flags[i], Get<UISprite>("ButtonLanguage").spriteName);
-			Assert.Equal(langs[i] == "english" ? "Entering level" : "GAME_ENTERING", Localization.instance.Get("GAME_ENTERING"));
+			Assert.NotEqual("GAME_ENTERING", Localization.instance.Get("GAME_ENTERING"));
 		}
+		Assert.Equal("Entrando en el nivel", Localization.instance.Get("GAME_ENTERING"));   // from spanish.txt
 		PlayerPrefs.Save();
 		Host.Reset();
 		Load("title");
