@@ -33,7 +33,6 @@ namespace UnityEngine
 	{
 		public bool isPlaying;
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class TextAsset : Object
@@ -51,7 +50,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	public class AnimationState
 	{

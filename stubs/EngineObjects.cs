@@ -118,7 +118,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : class { return owner.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return owner.GetComponentsInChildren<T>(); }
 		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
@@ -243,7 +242,7 @@ namespace UnityEngine
 				{
 					if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
 					bool engineField = f.DeclaringType.Assembly == typeof(Object).Assembly;
-					if (!engineField && !engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (!engineField && !engineType && !f.IsPublic) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
