@@ -43,30 +43,31 @@ public class UIButton : MonoBehaviour {
 
 /// <summary>
 /// A click toggles it; a radio box (radioButtonRoot set) that is checked stays checked. Checking one
-/// unchecks the other checkboxes under the same root. Every change sends functionName to eventReceiver.
+/// unchecks the other checkboxes under the same root. Every change sends functionName to eventReceiver
+/// (both set by the scene).
 /// </summary>
 public class UICheckbox : MonoBehaviour {
 	public GameObject eventReceiver;
-	public string functionName = "OnActivate";
+	public string functionName;
 	public Transform radioButtonRoot;
-	bool mChecked;
+	bool checkedNow;
 	public bool isChecked {
-		get { return mChecked; }
-		set { Set(value); }
+		get { return checkedNow; }
+		set { SetChecked(value); }
 	}
 	void OnClick () {
-		if (radioButtonRoot != null && mChecked) return;
-		if (enabled) isChecked = !mChecked;
+		if (radioButtonRoot != null && checkedNow) return;
+		if (enabled) isChecked = !checkedNow;
 	}
-	void Set (bool state) {
-		if (mChecked == state) return;
-		mChecked = state;
+	void SetChecked (bool state) {
+		if (checkedNow == state) return;
+		checkedNow = state;
 		if (state && radioButtonRoot != null) {
 			foreach (UICheckbox cb in radioButtonRoot.gameObject.GetComponentsInChildren<UICheckbox>()) {
-				if (cb != this) cb.Set(false);
+				if (cb != this) cb.SetChecked(false);
 			}
 		}
-		if (eventReceiver != null && !string.IsNullOrEmpty(functionName)) eventReceiver.SendMessage(functionName, mChecked);
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName)) eventReceiver.SendMessage(functionName, checkedNow);
 	}
 }
 
@@ -146,39 +147,39 @@ public static class NGUITools {
 /// current language; without a file every text shows its key. English at first.
 /// </summary>
 public class Localization {
-	static Localization mInstance;
+	static Localization current;
 	static Localization () {
-		Host.OnReset += () => { mInstance = null; };
+		Host.OnReset += () => { current = null; };
 	}
 	public static Localization instance {
 		get {
-			if (mInstance == null) {
-				mInstance = new Localization();
-				mInstance.currentLanguage = "english";
+			if (current == null) {
+				current = new Localization();
+				current.currentLanguage = "english";
 			}
-			return mInstance;
+			return current;
 		}
 	}
-	string mLanguage;
-	Dictionary<string,string> mDictionary = new Dictionary<string,string>();
+	string language;
+	Dictionary<string,string> texts = new Dictionary<string,string>();
 	public string currentLanguage {
-		get { return mLanguage; }
+		get { return language; }
 		set {
 			if (string.IsNullOrEmpty(value)) return;
-			mLanguage = value;
+			language = value;
 			string text = Host.ReadText(value);
-			mDictionary.Clear();
+			texts.Clear();
 			if (text == null) return;
 			foreach (string line in text.Split('\n')) {
 				int eq = line.IndexOf('=');
 				if (eq < 1) continue;
-				mDictionary[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
+				texts[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
 			}
 		}
 	}
 	public string Get (string key) {
 		string val;
-		return mDictionary.TryGetValue(key, out val) ? val : key;
+		return texts.TryGetValue(key, out val) ? val : key;
 	}
 }
 
