@@ -66,12 +66,12 @@ public class characterControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The mana shield takes the hit on MP first; what MP cannot cover comes off HP. HP at 0 is
-	/// death (state -10).
+	/// The mana shield takes its share of the hit (manaShieldAmount %) on MP; what MP cannot cover
+	/// comes off HP. HP at 0 is death (state -10).
 	/// </summary>
 	public void takeDamages (int amount, GameObject source) {
 		if(myCalc.BoostManashield){
-			int absorbed = amount ;
+			int absorbed = amount * myCalc.manaShieldAmount / 100 ;
 			if(absorbed > myCalc.CurrentPlayerMP) absorbed = myCalc.CurrentPlayerMP ;
 			myCalc.CurrentPlayerMP -= absorbed ;
 			amount -= absorbed ;

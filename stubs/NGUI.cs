@@ -87,14 +87,14 @@ public class IgnoreTimeScale : MonoBehaviour {
 public abstract class UITweener : MonoBehaviour {
 	public float delay;
 	public float duration = 1f;
-	float mTime;
+	float elapsed;
 	public void Reset () {
-		mTime = 0f;
+		elapsed = 0f;
 	}
 	void Update () {
-		mTime += Time.deltaTime;
-		if (mTime < delay) return;
-		float f = duration > 0f ? (mTime - delay) / duration : 1f;
+		elapsed += Time.deltaTime;
+		if (elapsed < delay) return;
+		float f = duration > 0f ? (elapsed - delay) / duration : 1f;
 		if (f > 1f) f = 1f;
 		OnUpdate(f);
 		if (f >= 1f) enabled = false;

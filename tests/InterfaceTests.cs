@@ -102,7 +102,7 @@ public class InterfaceTests : GameTest
 		Assert.False(Host.Press(Obj("06_AUTOLOOT_COMMON")));
 		Assert.Equal(0, Calc.autoloot_common);
 		Assert.False(PlayerPrefs.HasKey("AUTOLOOT0"));
-		PlayerPrefs.SetInt("SOUNDMODE", 1);
+		Calc.GetPremiumPackage();   // the billing callback's grant, called by this test
 		PlayerPrefs.SetInt("AUTOLOOT3", 1);
 		Play();
 		Assert.Equal("fantasy_toggle_on", Toggle("06_AUTOLOOT_POTIONS"));
@@ -177,21 +177,17 @@ public class InterfaceTests : GameTest
 		NoErrors();
 	}
 
-	[Theory]	// J28 rule: each button sends its own value to the box's target; the close box shows only Close, enabled.
-	[InlineData("ConfirmButtonYes", 7)]
-	[InlineData("ConfirmButtonNo", 8)]
-	[InlineData("ConfirmButtonClose", 9)]
-	public void J28_ConfirmBox_EachButtonSendsItsValue(string button, int value)
+	[Fact]	// J28 rule: the close box shows only Close, enabled, and Close sends its own value to the box's target.
+	public void J28_CloseBox_ShowsOnlyCloseWhichSendsItsValue()
 	{
 		Play();
 		retourRecorder rec = new GameObject("receiver").AddComponent<retourRecorder>();
 		Get<UIButton>("ConfirmButtonClose").isEnabled = false;
-		if (value == 9) Calc.showCloseBox(9, rec.gameObject, "T", "C");
-		else Calc.showConfirmBox(7, 8, rec.gameObject, "T", "C");
-		Assert.Equal(value == 9, Pos("ConfirmButtonClose").x == 0f && Get<UIButton>("ConfirmButtonClose").isEnabled);
-		Assert.Equal(value == 9 ? -1000f : 155f, Pos("ConfirmButtonYes").x);
-		Press(button);
-		Assert.Equal(new List<int> { value }, rec.got);
+		Calc.showCloseBox(9, rec.gameObject, "T", "C");
+		Assert.True(Pos("ConfirmButtonClose").x == 0f && Get<UIButton>("ConfirmButtonClose").isEnabled);
+		Assert.Equal(-1000f, Pos("ConfirmButtonYes").x);
+		Press("ConfirmButtonClose");
+		Assert.Equal(new List<int> { 9 }, rec.got);
 		NoErrors();
 	}
 

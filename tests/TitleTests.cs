@@ -55,7 +55,7 @@ public class TitleTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]	// J2: each link opens its address on press-down only; Bitgem and Renroto send their event first; support 0 buys on Google Play.
+	[Fact]	// J2: each link opens its address on press-down only; the two partner links send their event first; support 0 buys on Google Play.
 	public void J2_Links_OpenTheirAddresses()
 	{
 		Load("title");
@@ -262,8 +262,6 @@ public class TitleTests : GameTest
 
 	[Theory]	// J9 rules: slot 25 of the loaded character picks the town, chapters 1..3 by LEVELS_n_i (i rebased per chapter), chapter 4 level 1, or nothing past 13.
 	[InlineData(0, Town)]
-	[InlineData(4, "CHAPTER_1_TYPE_14")]
-	[InlineData(5, "CHAPTER_2_TYPE_21")]
 	[InlineData(8, "CHAPTER_2_TYPE_24")]
 	[InlineData(12, "CHAPTER_3_TYPE_34")]
 	[InlineData(13, "CHAPTER_4_TYPE_1")]

@@ -225,25 +225,34 @@ public class TradeTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]   // upgrade: select at the minimum price, GEM_PLUS, ButtonEnchant: level, damage, gems; cancel resets the panel
-	public void J36_Upgrade_PlusEnchantCancel()
+	[Fact]   // upgrade at the minimum price ceil(LEVEL/3): GEM_PLUS up to the gems held, GEM_MINUS off at the minimum (slip 4),
+	         // ButtonEnchant (level, damage, gems), too few gems, cancel resets the panel, level 39 costs 0
+	public void J36_Upgrade_PriceBoundsEnchantCancel()
 	{
 		Town();
 		GameObject item = NewItem(2, 10);
-		c.PlayerGems = 6;
+		c.PlayerGems = 5;
 		c.showWindow("upgrade");
 		Select(item);
 		Assert.Equal("4", Text("GEM_PRICE"));
+		Assert.Equal(new[] { false, true, true }, new[] { On("GEM_MINUS"), On("GEM_PLUS"), On("ButtonEnchant") });
 		Press("GEM_PLUS");
 		Assert.Equal("5", Text("GEM_PRICE"));
+		Assert.Equal(new[] { true, false, true }, new[] { On("GEM_MINUS"), On("GEM_PLUS"), On("ButtonEnchant") });
+		Press("GEM_MINUS");
+		Assert.Equal("4", Text("GEM_PRICE"));
+		Assert.False(On("GEM_MINUS"));
+		Press("GEM_PLUS");
 		Assert.StartsWith(L("NEW_ITEM"), Text("UPGRADE_RESULT"));
 		Press("ButtonEnchant");
 		// ceil(5 * 0.75) = 4 level changes -> ceil(4 / 1.5) = 3 levels
 		Assert.Equal(13, It(item).LEVEL);
 		Assert.Equal(c.getWeaponMinDamage(13, 0, 12), It(item).DMGMin);
-		Assert.Equal(1, c.PlayerGems);
+		Assert.Equal(0, c.PlayerGems);
 		Assert.Equal("--", Text("GEM_PRICE"));
 		Assert.False(On("ButtonEnchant") || On("GEM_PLUS") || On("GEM_MINUS"));
+		Select(item);   // 0 gems against the price 5
+		Assert.Equal(new[] { false, false, false }, new[] { On("GEM_MINUS"), On("GEM_PLUS"), On("ButtonEnchant") });
 		c.PlayerGems = 20;
 		Select(item);
 		Assert.True(On("ButtonEnchant") && On("GEM_PLUS"));
@@ -252,27 +261,6 @@ public class TradeTests : GameTest
 		Assert.Equal("", Text("UPGRADE_RESULT"));
 		Assert.False(On("ButtonEnchant") || On("GEM_PLUS") || On("GEM_MINUS"));
 		Assert.Equal(13, It(item).LEVEL);
-		NoErrors();
-	}
-
-	[Fact]   // slip 4 and the price bounds: LEVEL 10 minus off at 4 gems, on at 5; plus up to the gems held; enchant needs the gems; level 39 costs 0
-	public void J36_Upgrade_PriceBounds()
-	{
-		Town();
-		GameObject item = NewItem(2, 10);
-		c.PlayerGems = 5;
-		c.showWindow("upgrade");
-		Select(item);
-		Assert.Equal(new[] { false, true, true }, new[] { On("GEM_MINUS"), On("GEM_PLUS"), On("ButtonEnchant") });
-		Press("GEM_PLUS");
-		Assert.Equal("5", Text("GEM_PRICE"));
-		Assert.Equal(new[] { true, false, true }, new[] { On("GEM_MINUS"), On("GEM_PLUS"), On("ButtonEnchant") });
-		Press("GEM_MINUS");
-		Assert.Equal("4", Text("GEM_PRICE"));
-		Assert.False(On("GEM_MINUS"));
-		c.PlayerGems = 3;
-		Select(item);
-		Assert.Equal(new[] { false, false, false }, new[] { On("GEM_MINUS"), On("GEM_PLUS"), On("ButtonEnchant") });
 		// LEVEL 39: the first count, 0, already reaches level 40
 		It(item).LEVEL = 39;
 		Select(item);
