@@ -162,7 +162,7 @@ public static class GameScenes {
 		hero.DEBUF_2 = Sprite("DEBUF_2", topLeft, "debuf_burn", false);
 		hero.DEBUF_3 = Sprite("DEBUF_3", topLeft, "debuf_stun", false);
 		hero.BOOST_35 = Sprite("BOOST_35", topLeft, "boost_35", false);
-		GameObject spellBar = Obj("SPELLBAR", bottom);
+		GameObject spellBar = Obj("SPELLBAR", main);   // not under an anchor: the spells are dropped on it from the open spellbook, which sends the anchors away
 		for (int i = 1; i <= 3; i++) At(Obj("BOXBG" + i, spellBar, typeof(BoxCollider), typeof(DragDropContainer), typeof(UISprite)), 100 * i, 0, 0);
 		Sprite("ACTIVE_SPELL_SELECTOR", spellBar, "", false);
 		GameObject buffPanel = At(Obj("BUFFBAR", bottom, typeof(TweenPosition)), -550, 100, 0);
@@ -257,8 +257,8 @@ public static class GameScenes {
 		// Quests.
 		for (int i = 1; i <= 4; i++) Sprite("QUEST" + i + "ON", quests, "quest_on");
 
-		// Options: music, sound and barrels toggles, radio groups, autoloot, tutorial.
-		GameObject options = Window("UIOptions", panel);
+		// Options: music, sound and barrels toggles, radio groups, autoloot.
+		GameObject options = At(Window("UIOptions", panel), 0, 0, 0);   // where showWindow("options") shows it: no line here opens it
 		for (int i = 0; i < Toggles.GetLength(0); i++) {
 			buttonGenericClick b = Button(Toggles[i, 0], options, typeof(buttonGenericClick)).GetComponent<buttonGenericClick>();
 			b.target = calcGo; b.function = Toggles[i, 1];
@@ -297,7 +297,7 @@ public static class GameScenes {
 			t.NextButton = Get<UIButton>(GameObject.Find("TutoNext"));
 			t.PreviousButton = Get<UIButton>(GameObject.Find("TutoPrevious"));
 		}
-		Button("TutoOpen", options, typeof(UITuto)).GetComponent<UITuto>().action = 4;
+		Button("TutoOpen", main, typeof(UITuto)).GetComponent<UITuto>().action = 4;   // on the main window, which closing the tutorial shows
 		GameObject loader = Obj("Loader", panel);
 		Label("loaderTips", loader);
 		GameObject pic = Obj("loaderPic", loader, typeof(UITexture), typeof(loaderpic));

@@ -18,7 +18,7 @@ public static class Program {
 		PlayerPrefs.Save();
 	}
 
-	/// One host action: load SCENE, wait SECONDS, press NAME, drag NAME ONTO, enter/exit NAME OTHER, move NAME X Y Z, show NAME, pref KEY.
+	/// One host action: load SCENE, wait SECONDS, press NAME, drag NAME ONTO, enter/exit NAME OTHER, move Hero X Y Z, show NAME, pref KEY.
 	public static void Do(string line) {
 		string[] w = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) return;
@@ -31,12 +31,13 @@ public static class Program {
 			case "press": case "drag": case "enter": case "exit": case "move": case "show": break;
 			default: Host.Log("Unknown action: " + act); return;
 		}
+		if (act == "move" && arg != "Hero") { Host.Log("move walks the hero only, not " + arg); return; }
 		GameObject go = Named(arg);
 		GameObject other = act == "drag" || act == "enter" || act == "exit" ? Named(w.Length > 2 ? w[2] : "") : go;
 		if (go == null || other == null) return;
 		switch (act) {
-			case "press": if (!Host.Press(go)) Host.Log(go.name + " takes no press (no enabled collider)"); break;
-			case "drag": if (!Host.Drag(go, other)) Host.Log(go.name + " takes no press (no enabled collider)"); break;
+			case "press": if (!Host.Press(go)) Host.Log(go.name + " takes no press (no enabled collider on screen)"); break;
+			case "drag": if (!Host.Drag(go, other)) Host.Log(go.name + " takes no press (no enabled collider on screen)"); break;
 			case "enter": Host.TriggerEnter(go, other); break;
 			case "exit": Host.TriggerExit(go, other); break;
 			case "move": go.transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;

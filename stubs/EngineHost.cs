@@ -285,10 +285,17 @@ namespace UnityEngine
 		}
 
 		// --- host input ---
+		// NGUI's camera hits only what is on screen: the game hides things by moving them 1000 or more away on x or y.
+		static bool OnScreen(GameObject go)
+		{
+			Vector3 p = go.transform.position;
+			return Math.Abs(p.x) < 1000 && Math.Abs(p.y) < 1000;
+		}
+
 		static bool Pressable(GameObject go)
 		{
 			Collider col = go ? go.GetComponent<Collider>() : null;
-			return col != null && col.enabled;
+			return col != null && col.enabled && OnScreen(go);
 		}
 
 		public static bool Press(GameObject go)
@@ -305,7 +312,7 @@ namespace UnityEngine
 			if (!Pressable(go)) return false;
 			Messages.SendQuiet(go, "OnPress", true);
 			Messages.SendQuiet(go, "OnDrag", null);
-			UICamera.lastHit = new RaycastHit { collider = onto ? onto.GetComponent<Collider>() : null };
+			UICamera.lastHit = new RaycastHit { collider = onto && OnScreen(onto) ? onto.GetComponent<Collider>() : null };
 			if (go) Messages.SendQuiet(go, "OnPress", false);
 			return true;
 		}

@@ -23,6 +23,7 @@ public class InterfaceTests : GameTest
 	public void J21_Tooltip_TogglesWithRegenText()
 	{
 		Play();
+		Press("BUTTON_CHARACTER");
 		Press("1_HP_BACKGROUND");
 		Assert.Equal(new Vector3(0, 157, 0), Pos("Infobulle"));
 		Assert.Equal("Regen HP : " + 0.5f + "/sec.", Get<UILabel>("infobulle_label").text);
@@ -135,8 +136,8 @@ public class InterfaceTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]	// J27: the quest and skills buttons open their window, hide the main one and the map, set the hero state and pause.
-	public void J27_OpenInventory_QuestAndSkills()
+	[Fact]	// J27: the quest button opens its window, hides the main one and the map, sets the hero state and pauses.
+	public void J27_OpenInventory_Quest()
 	{
 		Play();
 		PlayerPrefs.SetInt("SAVE0_38", 1);
@@ -147,6 +148,13 @@ public class InterfaceTests : GameTest
 		Assert.Equal(new[] { false, true, false, false }, new[] { 1, 2, 3, 4 }.Select(i => Get<UISprite>("QUEST" + i + "ON").enabled));
 		Assert.Equal(-1, Hero.currentState);
 		Assert.Equal(0f, Time.timeScale);
+		NoErrors();
+	}
+
+	[Fact]	// J27: the skills button opens the spellbook: bars hidden, labels, drag states (its own start: the quest window hides the menu buttons).
+	public void J27_OpenInventory_Skills()
+	{
+		Play();
 		Calc.PlayerSpells[22] = 3;
 		Press("BUTTON_SKILLS");
 		Assert.Equal(new Vector3(630, 6.3f, 0), Pos("UISkills"));
@@ -318,14 +326,15 @@ public class InterfaceTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]	// J24 rule: on a screen under 1000 px, high quality is refused: medium is checked, saved and applied instead.
+	[Fact]	// J24 rule: on a screen under 1000 px, high quality is out of view and a saved high is refused: medium is checked, saved and applied instead.
 	public void J24_QualityHigh_NarrowScreenFallsBackToMedium()
 	{
+		Play();
+		Press("04_QUALITY_HIGH");
 		Screen.width = 800;
 		Play();
 		Assert.Equal(-1000f, Pos("04_QUALITY_HIGH").x);
-		Press("04_QUALITY_LOW");
-		Press("04_QUALITY_HIGH");
+		Assert.False(Host.Press(Obj("04_QUALITY_HIGH")));
 		Assert.True(Checked("04_QUALITY_MED"));
 		Assert.False(Checked("04_QUALITY_HIGH", "04_QUALITY_LOW"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CONFIG_QUALITY"));

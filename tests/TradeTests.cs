@@ -99,7 +99,7 @@ public class TradeTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]   // quality-2 weapon without premium: the sorry box; closing it buys nothing (ConfirmButtonClose sends 2)
+	[Fact]   // quality-2 weapon without premium: the sorry box; its Yes is out of view and takes no press; closing it buys nothing (ConfirmButtonClose sends 2)
 	public void J33_Buy_Quality2WeaponWithoutPremium_SorryBoxClosedBuysNothing()
 	{
 		Shop();
@@ -109,6 +109,7 @@ public class TradeTests : GameTest
 		Assert.Equal(L("GAME_SORRY_TITLE"), Text("ConfirmTitle"));
 		Assert.Equal(L("GAME_SORRY_PREMIUM"), Text("ConfirmLabel"));
 		Assert.Equal(0f, Obj("ConfirmButtonClose").transform.localPosition.x);
+		Assert.False(Host.Press(Obj("ConfirmButtonYes")));
 		Press("ConfirmButtonClose");
 		Assert.Equal(100000, c.PlayerGold);
 		Assert.Same(w, c.Merchant_weapons[It(w).merchantPosition]);

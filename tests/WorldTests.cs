@@ -63,6 +63,7 @@ public class WorldTests : GameTest
 	{
 		Load("CHAPTER_0_TYPE_0"); Host.Wait(1);
 		Calc.PlayerSpells[13] = 5; Calc.PlayerSpells[12] = 0;
+		Press("BUTTON_SKILLS");
 		Press("spell_13");
 		string text = Get<UILabel>("SPELL_NAME").text;
 		Assert.StartsWith("[FFD700]Iron Skin", text);
@@ -74,6 +75,7 @@ public class WorldTests : GameTest
 	public void J39_EquipSpell_DragOntoBox()
 	{
 		Load("CHAPTER_0_TYPE_0"); Host.Wait(1);
+		Press("BUTTON_SKILLS");
 		Assert.True(Host.Drag(Obj("spell_11"), Obj("BOXBG1")));
 		GameObject cast = Obj("SPELLCAST1");
 		Assert.Equal(Obj("SPELLBAR").transform, cast.transform.parent);
