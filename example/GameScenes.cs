@@ -224,6 +224,8 @@ public static class GameScenes {
 		GameObject sell = Button("ButtonMerchant", merchant, typeof(buttonMerchant));
 		Get<UIButton>(sell).isEnabled = false;
 		Label("ButtonMerchant_label", sell, "--");
+		buttonConfirm close = Get<buttonConfirm>(At(Button("ButtonCloseMerchant", merchant, typeof(buttonConfirm)), 200, 200, 0));
+		close.target = sell; close.value = 3;   // buttonMerchant.checkRetour(3): back to the main window
 
 		// Upgrade.
 		GameObject upgrade = Window("UIUpgrade", panel);

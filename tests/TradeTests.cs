@@ -1,4 +1,4 @@
-// Items and trade (J31..J37): generateItem, selection, buy, sell, drop, upgrade, purchase grants, and their rules.
+// Items and trade (J31..J37, J48): generateItem, selection, buy, sell, drop, upgrade, purchase grants, and their rules.
 using UnityEngine;
 using Xunit;
 
@@ -223,6 +223,23 @@ public class TradeTests : GameTest
 		Assert.False(On("ButtonDrop"));
 		Assert.Equal(569f, c.UIInventory.transform.localPosition.x);
 		Assert.Equal(-3000f, c.UIConfirmBox.transform.localPosition.x);
+		NoErrors();
+	}
+
+	[Fact]   // the merchant's close button sends checkRetour(3): main window back, hero state 0, selection cleared
+	public void J48_CloseMerchant_BackToMainWindow()
+	{
+		Shop();
+		Assert.False(Host.Press(Obj("BUTTON_CHARACTER")));
+		c.PlayerGold = 100000;   // the buy label, under which checkRetour clears the selection
+		Select(c.Merchant_weapons[3]);
+		Press("ButtonCloseMerchant");
+		Assert.Equal(0f, c.UIMainPanel.transform.localPosition.x);
+		Assert.Equal(new[] { -3000f, -3000f }, new[] { c.UIMerchant.transform.localPosition.x, c.UIInventory.transform.localPosition.x });
+		Assert.False(Get<UISprite>("MERCHANT_ACTIVE").enabled);
+		Assert.Equal("", Text("merchantDetail"));
+		Assert.Equal(0, Get<characterControl>("Hero").currentState);
+		Press("BUTTON_CHARACTER");
 		NoErrors();
 	}
 
