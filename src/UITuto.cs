@@ -32,7 +32,7 @@ public class UITuto : MonoBehaviour {
 		actual=0;
 		GameObject.Find("TutorielPic").renderer.material.mainTexture=images[actual];
 		PreviousButton.isEnabled=false;
-		NextButton.isEnabled=true;
+		NextButton.isEnabled=(images.Length>1);
 		// Pausing with timeScale 0 halts the game while pages are shown; closing with action 3
 		// sets it back to 1.
 		Time.timeScale=0;
@@ -48,8 +48,6 @@ public class UITuto : MonoBehaviour {
 				master.actual++;
 				GameObject.Find("TutorielPic").renderer.material.mainTexture=images[master.actual];
 				PreviousButton.isEnabled=true;
-				// With a single image the next button stays enabled after activate, so a press
-				// would index past the end.
 				if (master.actual==(images.Length-1)) NextButton.isEnabled=false;
 			} else if (action==2) {
 				master.actual--;

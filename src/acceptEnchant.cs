@@ -28,9 +28,9 @@ public class acceptEnchant : MonoBehaviour {
 		int i;
 		int nb;
 		int max = 0;
-		// Tries each count from 0 up to the request and stops at the first one whose gain lands
+		// Tries each count from 1 up to the request and stops at the first one whose gain lands
 		// exactly on level 40, lowering the price to that count.
-		for (i=0; i < (nombre+1); i++) {
+		for (i=1; i < (nombre+1); i++) {
 			// Example: LEVEL 10, quality 0, 6 gems gives ceil(6*0.75*1) = 5, then ceil(5/1.5) = 4
 			// levels.
 			nb = (int)Mathf.Ceil(i*(1f-stuffToModify.LEVEL/40f)*(1f-stuffToModify.quality/4f));

@@ -84,7 +84,7 @@ public class arenaBossSpawner : MonoBehaviour
 		int i;
 		for(i = 0; i < toSpawn ; i++)
 		{	
-			int randomized = (int)(Mathf.Floor(Random.value * arrayToSpawn.Length));
+			int randomized = Random.Range(0, arrayToSpawn.Length);
 
 			Monster = Instantiate(arrayToSpawn[randomized]) as GameObject;
             Monster.transform.parent = this.transform;

@@ -32,7 +32,7 @@ public class arenaSpawner: MonoBehaviour {
 	public GameObject[] elite4;
 	private GameObject[] arrayToSpawn;
 	private float alea;
-	private bool spawnedElite = true;
+	private bool spawnedElite;
 	public int toSpawn;
 	private GameObject Monster;
 	private monster monsterStats;
@@ -143,7 +143,7 @@ public class arenaSpawner: MonoBehaviour {
 
 		// Every family and elite array needs at least one prefab.
 		for (int i=0; i<toSpawn; i++) {
-			int j = (int)Mathf.Floor(Random.value*arrayToSpawn.Length);
+			int j = Random.Range(0, arrayToSpawn.Length);
 			Monster = Instantiate(arrayToSpawn[j]) as GameObject;
 			Monster.transform.parent 	= transform;
 			

@@ -95,6 +95,7 @@ public class buffbarengine : MonoBehaviour {
 					tweenMovement.enabled = true;
 					thisSprite.spriteName = "button_left";
 					resetTimer = baseReset;
+					CancelInvoke("checkReset");
 					checkReset();
 				}else if (mypanel.localPosition.x < -549) {
 					tweenMovement.from = new Vector3(-550,100,0);

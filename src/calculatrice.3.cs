@@ -55,18 +55,18 @@ public partial class calculatrice : MonoBehaviour {
 		// held. Range(Min, Max + 1) takes floats, so the roll runs up to Max + 1 before the
 		// division by 3 and the floor.
 		if (quality == 0) {
-			Min = (level * 1.2f) * (level / 2) * (1 + (type / 10));
-			Max = ((level * 1.6f) * (level / 2) * (1 + (type / 10))) + 3.0f;
+			Min = (level * 1.2f) * (level / 2) * (1 + (type / 10f));
+			Max = ((level * 1.6f) * (level / 2) * (1 + (type / 10f))) + 3.0f;
 			Valeur = (int) Mathf.Floor(Random.Range(Min, Max +1f)/3.0f);
 		}
 		if (quality == 1) {
-			Min = (level * 1.5f) * (level / 2) * (1 + (type / 10));
-			Max = ((level * 1.8f) * (level / 2) * (1 + (type / 10))) + 3.0f;
+			Min = (level * 1.5f) * (level / 2) * (1 + (type / 10f));
+			Max = ((level * 1.8f) * (level / 2) * (1 + (type / 10f))) + 3.0f;
 			Valeur = (int) Mathf.Floor(Random.Range(Min, Max +1f)/3.0f);
 		}
 		if (quality == 2) {
-			Min = (level * 1.7f) * (level / 2) * (1 + (type / 10));
-			Max = ((level * 2f) * (level / 2) * (1 + (type / 10))) + 3.0f;
+			Min = (level * 1.7f) * (level / 2) * (1 + (type / 10f));
+			Max = ((level * 2f) * (level / 2) * (1 + (type / 10f))) + 3.0f;
 			Valeur = (int) Mathf.Floor(Random.Range(Min, Max +1f)/3.0f);
 		}
 		return Valeur;
@@ -81,18 +81,18 @@ public partial class calculatrice : MonoBehaviour {
 			// Buy price starts from a fresh random gold roll, so two calls with the same arguments
 			// can give different prices. Each quality has a floor: level for quality 0, level × 5
 			// for quality 1 and level × 15 for quality 2.
-			Min = getLootGold(itemLevel, quality, type) * 0.8f * (1.3f * (itemLevel + 2)) * (1 + (type / 10)) + itemLevel;
+			Min = getLootGold(itemLevel, quality, type) * 0.8f * (1.3f * (itemLevel + 2)) * (1 + (type / 10f)) + itemLevel;
 			if (Min < itemLevel) {Min = itemLevel;}
 			// The random spread above Min grows with quality: +10%, +20% or +50%.
 			Max = Min + (Min / 10);
 		}
 		if (quality == 1) {
-			Min = getLootGold(itemLevel, quality, type) * 0.8f * (4.5f * (itemLevel + 2)) * (1 + (type / 10)) * 1.2f;
+			Min = getLootGold(itemLevel, quality, type) * 0.8f * (4.5f * (itemLevel + 2)) * (1 + (type / 10f)) * 1.2f;
 			if (Min < (itemLevel * 5)) {Min = itemLevel * 5;}
 			Max = Min + (Min / 5);
 		}
 		if (quality == 2) {
-			Min = getLootGold(itemLevel, quality, type) * 0.8f * (7f * (itemLevel + 2)) * (1 + (type / 10)) * 1.5f;
+			Min = getLootGold(itemLevel, quality, type) * 0.8f * (7f * (itemLevel + 2)) * (1 + (type / 10f)) * 1.5f;
 			if (Min < (itemLevel * 15)) {Min = itemLevel * 15;}
 			Max = Min + (Min / 2);
 		}
@@ -203,8 +203,8 @@ public partial class calculatrice : MonoBehaviour {
 				stuffEquipable = 8;
 				// Weapons only. Damage comes from level, quality and family; armour keeps 0
 				// damage, which later picks the armour prefix.
-				itemMinDmg =  (int) Mathf.Floor(getWeaponMinDamage(itemLevel,itemQuality,itemFamily) * (1 + (itemType / 10)));
-				itemMaxDmg =  (int) Mathf.Floor(getWeaponMaxDamage(itemLevel,itemQuality,itemFamily) * (1 + (itemType / 10)));
+				itemMinDmg =  (int) Mathf.Floor(getWeaponMinDamage(itemLevel,itemQuality,itemFamily) * (1 + (itemType / 10f)));
+				itemMaxDmg =  (int) Mathf.Floor(getWeaponMaxDamage(itemLevel,itemQuality,itemFamily) * (1 + (itemType / 10f)));
 			}
 			
 			// calcul de l'equilibre des caracs d'un objet
@@ -231,9 +231,9 @@ public partial class calculatrice : MonoBehaviour {
 			for (int i = 0; i < (itemQuality*2) +1; i++) {
 				ID = (int) Mathf.Round(Random.Range(0,8));
 				
-				if (ID<4) {attributes[ID] = (int) Mathf.Round(Random.Range(randomAtLeast,randomAtMax) * (1 + (itemType / 10)));} // classical stats
-				else if (ID<5) {attributes[ID] = (int) Mathf.Round(Random.Range((randomAtLeast*1.2f),(randomAtMax*1.2f)) * (1 + (itemType / 10)));} // resist
-				else  {attributes[ID] = (int) Mathf.Round(Random.Range((randomAtLeast*2f),(randomAtMax*4f)) * (1 + (itemType / 10)));} // HP, MP
+				if (ID<4) {attributes[ID] = (int) Mathf.Round(Random.Range(randomAtLeast,randomAtMax) * (1 + (itemType / 10f)));} // classical stats
+				else if (ID<5) {attributes[ID] = (int) Mathf.Round(Random.Range((randomAtLeast*1.2f),(randomAtMax*1.2f)) * (1 + (itemType / 10f)));} // resist
+				else  {attributes[ID] = (int) Mathf.Round(Random.Range((randomAtLeast*2f),(randomAtMax*4f)) * (1 + (itemType / 10f)));} // HP, MP
 				
 				// The suffix follows the highest value rolled so far, and only STR, DEX, INT and
 				// VIT carry a suffix. If resist, HP or MP is highest, the suffix stays on the last

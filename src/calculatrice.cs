@@ -529,7 +529,7 @@ public partial class calculatrice : MonoBehaviour {
 		
 		// Capped at 1.45 before the stun halving, so a stunned hero animates at no more than 0.725
 		// of normal speed.
-		aniSpeed = 1.1f + (getPlayerSpeed() / 100) * 2 ;
+		aniSpeed = 1.1f + (getPlayerSpeed() / 100f) * 2 ;
 		
 		if(aniSpeed > 1.45f)
 			aniSpeed = 1.45f ;

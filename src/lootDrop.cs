@@ -35,7 +35,7 @@ public class lootDrop : UnityEngine.MonoBehaviour {
 
     // Update is called once per frame
     private void Update() {
-        // Frames 0-10 rise by pas, frames 11-20 fall by the same amount, so the drop ends where it
+        // Frames 0-10 rise by pas, frames 11-21 fall by the same amount, so the drop ends where it
         // started; each frame also adds myAngle to y rotation.
         if (this.state < 11) {
             this.thisTransform.localPosition =
@@ -48,7 +48,7 @@ public class lootDrop : UnityEngine.MonoBehaviour {
                 this.thisTransform.localEulerAngles.x, (this.thisTransform.localEulerAngles.y + this.myAngle), this.thisTransform.localEulerAngles.z);
             this.state += 1;
         }
-        else if (this.state < 21) {
+        else if (this.state < 22) {
             this.thisTransform.localPosition =
                 new UnityEngine.Vector3(
                     this.thisTransform.localPosition.x,
@@ -59,7 +59,7 @@ public class lootDrop : UnityEngine.MonoBehaviour {
                 this.thisTransform.localEulerAngles.x, (this.thisTransform.localEulerAngles.y + this.myAngle), this.thisTransform.localEulerAngles.z);
             this.state += 1;
         }
-        else if (this.state == 21) {
+        else if (this.state == 22) {
             // Incremented before the sound so it plays exactly once; later frames match no branch
             // and the object stays still.
             this.state += 1;

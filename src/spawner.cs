@@ -256,8 +256,7 @@ public class spawner : MonoBehaviour {
         }
 
         for (int i = 0; i < toSpawn; i++) {
-            // Random.value can be 1.0, which would index one past the end of the array.
-            int alea = (int)Mathf.Floor(Random.value * arrayToSpawn.Length);
+            int alea = Random.Range(0, arrayToSpawn.Length);
 
             Monster = Instantiate(arrayToSpawn[alea]) as GameObject;
             Monster.transform.parent = transform;

@@ -273,6 +273,11 @@ namespace UnityEngine
 			invokes.Add((owner, method, Time.time + time, repeat));
 		}
 
+		internal static void CancelInvoke(MonoBehaviour owner, string method)
+		{
+			invokes.RemoveAll(inv => inv.owner == owner && inv.method == method);
+		}
+
 		static void RunInvokes()
 		{
 			foreach (var inv in invokes.ToArray())

@@ -141,6 +141,7 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
+		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 	}
 
 	public class Transform : Component, IEnumerable

@@ -27,8 +27,8 @@ public class TradeTests : GameTest
 		Town();
 		itemStuff sword = It(c.generateItem(10, 10, 100, 100, 1, 12, 10, 4, 2));
 		Assert.Equal(new[] { 12, 10, 2, 4, 8 }, new[] { sword.family, sword.LEVEL, sword.quality, sword.type, sword.stuffEquipable });
-		Assert.Equal(c.getWeaponMinDamage(10, 2, 12), sword.DMGMin);
-		Assert.Equal(c.getWeaponMaxDamage(10, 2, 12), sword.DMGMax);
+		Assert.Equal((int)Mathf.Floor(c.getWeaponMinDamage(10, 2, 12) * 1.4f), sword.DMGMin);   // type 4 adds 40%
+		Assert.Equal((int)Mathf.Floor(c.getWeaponMaxDamage(10, 2, 12) * 1.4f), sword.DMGMax);
 		Assert.StartsWith(L("STUFF_PREFIX_12") + " " + L("WEAPON_SWORD_T4") + " ", sword.stuffName);
 		Assert.True(sword.PRICE >= 150 && sword.ARMOR == 0);
 		Assert.Same(c.Representations[41], sword.Visual);
@@ -244,7 +244,7 @@ public class TradeTests : GameTest
 	}
 
 	[Fact]   // upgrade at the minimum price ceil(LEVEL/3): GEM_PLUS up to the gems held, GEM_MINUS off at the minimum (slip 4),
-	         // ButtonEnchant (level, damage, gems), too few gems, cancel resets the panel, level 39 costs 0
+	         // ButtonEnchant (level, damage, gems), too few gems, cancel resets the panel, level 39 costs 1
 	public void J36_Upgrade_PriceBoundsEnchantCancel()
 	{
 		Town();
@@ -279,12 +279,12 @@ public class TradeTests : GameTest
 		Assert.Equal("", Text("UPGRADE_RESULT"));
 		Assert.False(On("ButtonEnchant") || On("GEM_PLUS") || On("GEM_MINUS"));
 		Assert.Equal(13, It(item).LEVEL);
-		// LEVEL 39: the first count, 0, already reaches level 40
+		// LEVEL 39: one gem already reaches level 40
 		It(item).LEVEL = 39;
 		Select(item);
-		Assert.Equal("0", Text("GEM_PRICE"));
-		Assert.Equal("--", Text("UPGRADE_RESULT"));
-		Assert.False(On("ButtonEnchant"));
+		Assert.Equal("1", Text("GEM_PRICE"));
+		Press("ButtonEnchant");
+		Assert.Equal(new[] { 40, 19 }, new[] { It(item).LEVEL, c.PlayerGems });
 		NoErrors();
 	}
 

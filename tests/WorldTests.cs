@@ -111,6 +111,10 @@ public class WorldTests : GameTest
 		Host.Wait(4);
 		Assert.Equal(0f, bar.localPosition.x);
 		Assert.Equal("button_right", Get<UISprite>("BUFFBAR_BUTTON").spriteName);
+		Press("BUFFBAR_BUTTON"); Host.Wait(1.5f);
+		Press("BUFFBAR_BUTTON"); Host.Wait(1.5f);   // returned by hand, then sent out again: one timer runs
+		Press("BUFFBAR_BUTTON"); Host.Wait(3.5f);
+		Assert.Equal(-550f, bar.localPosition.x);
 		NoErrors();
 	}
 
@@ -239,7 +243,7 @@ public class WorldTests : GameTest
 				Assert.InRange(l.forceQuality, 0, 1);
 			}
 			foreach (GameObject g in All("lootGold"))
-				Assert.InRange(g.GetComponent<lootDrop>().forceLevel, 8000, 12001);
+				Assert.InRange(g.GetComponent<lootDrop>().forceLevel, 8000, 14401);   // quality 0..1, type 0..2 adds up to 20%
 		}
 	}
 
@@ -360,13 +364,17 @@ public class WorldTests : GameTest
 		Load("CHAPTER_0_TYPE_1");
 		arena a = Get<arena>("ARENA");
 		a.phases = 12; a.wave = 11;
+		arenaSpawner s2 = Get<arenaSpawner>("ARENA_SPAWNER_2");
+		s2.family1 = s2.family2 = s2.family3 = s2.family4 = s2.family5 = s2.elite1;   // every roll picks elite prefabs
 		Host.Wait(13);
 		Assert.Equal("", Get<UILabel>("ARENA_MESSAGE").text);
 		foreach (string s in new[] { "ARENA_SPAWNER_1", "ARENA_SPAWNER_2" }) {
 			List<monster> wave = Children(s);
 			Assert.Equal(10, wave.Count);
-			Assert.All(wave, m => { Assert.Equal(1 + 7, m.Level); Assert.False(m.isElite); Assert.Equal(80f, m.agrooRange); });
+			Assert.True(wave.Count(m => m.isElite) <= 1);
+			Assert.All(wave, m => { Assert.Equal(m.isElite ? 1 + 7 + 1 : 1 + 7, m.Level); Assert.Equal(m.isElite, m.transform.Find("groundGlow") != null); Assert.Equal(80f, m.agrooRange); });
 		}
+		Assert.Single(Children("ARENA_SPAWNER_2"), m => m.isElite);
 		KillAll();
 		Host.Wait(16);
 		List<monster> boss = Children("ARENA_BOSS_SPAWNER");
