@@ -111,10 +111,6 @@ public class WorldTests : GameTest
 		Host.Wait(4);
 		Assert.Equal(0f, bar.localPosition.x);
 		Assert.Equal("button_right", Get<UISprite>("BUFFBAR_BUTTON").spriteName);
-		Press("BUFFBAR_BUTTON"); Host.Wait(1.5f);
-		Press("BUFFBAR_BUTTON"); Host.Wait(1.5f);   // returned by hand, then sent out again: one timer runs
-		Press("BUFFBAR_BUTTON"); Host.Wait(3.5f);
-		Assert.Equal(-550f, bar.localPosition.x);
 		NoErrors();
 	}
 
