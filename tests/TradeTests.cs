@@ -78,7 +78,7 @@ public class TradeTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]   // slip 1: 100 gold, a 50-gold item -> 50 left; the item moves to the first free slot
+	[Fact]   // 100 gold, a 50-gold item -> 50 left; the item moves to the first free slot
 	public void J33_Buy_ItemMovesToFirstFreeSlotAndIsPaid()
 	{
 		Shop();
@@ -144,7 +144,7 @@ public class TradeTests : GameTest
 		GameObject p = c.Merchant_Potions[slot], scroll = c.Merchant_Magic[slot];
 		AskBuy(p);
 		Press("ConfirmButtonYes");
-		Assert.Same(scroll, c.Merchant_Magic[slot]);   // issue 9 slip 1
+		Assert.Same(scroll, c.Merchant_Magic[slot]);
 		Assert.Equal(2 + added, c.PotionHP);
 		Assert.Equal(2, c.PotionMP);
 		Assert.Equal(1000 - It(p).PRICE, c.PlayerGold);
@@ -153,7 +153,7 @@ public class TradeTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]   // issue 9 slip 1: a town portal (family 24) leaves the potion list; the scroll at its index stays for sale
+	[Fact]   // a town portal (family 24) leaves the potion list; the scroll at its index stays for sale
 	public void J33_Buy_PlacedPotionLeavesItsOwnList()
 	{
 		Shop();
@@ -168,7 +168,7 @@ public class TradeTests : GameTest
 		NoErrors();
 	}
 
-	[Theory]   // slip 6: the buy box names the pack bought: family 25 health, family 26 mana
+	[Theory]   // the buy box names the pack bought: family 25 health, family 26 mana
 	[InlineData(6, "ITEM_POTION_HP5", "ITEM_POTION_MP5")]
 	[InlineData(7, "ITEM_POTION_MP5", "ITEM_POTION_HP5")]
 	public void J33_Buy_PotionPackBoxText(int slot, string shown, string notShown)
@@ -243,7 +243,7 @@ public class TradeTests : GameTest
 		NoErrors();
 	}
 
-	[Fact]   // upgrade at the minimum price ceil(LEVEL/3): GEM_PLUS up to the gems held, GEM_MINUS off at the minimum (slip 4),
+	[Fact]   // upgrade at the minimum price ceil(LEVEL/3): GEM_PLUS up to the gems held, GEM_MINUS off at the minimum,
 	         // ButtonEnchant (level, damage, gems), too few gems, cancel resets the panel, level 39 costs 1
 	public void J36_Upgrade_PriceBoundsEnchantCancel()
 	{
