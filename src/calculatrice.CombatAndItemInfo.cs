@@ -61,10 +61,9 @@ public partial class calculatrice : MonoBehaviour {
 		}
 		
 		public int getPlayerSpeed() {
-            float dex = PlayerDEX;
 			
 			// Speed is DEX times 4/3, rounded down. Example: DEX 30 gives 40.
-			int speed = (int)Mathf.Floor(dex/3f*4f);
+			int speed = (int)Mathf.Floor(PlayerDEX/3f*4f);
 			// The boost is a percentage rounded up, applied before the stun halving. Example: 40
 			// with a 25% boost gives 50.
 			if (BoostSpeed) {
@@ -73,7 +72,7 @@ public partial class calculatrice : MonoBehaviour {
 			// A stun halves the boosted speed, and integer division drops the remainder. Example:
 			// 50 becomes 25.
 			if (isStun) {
-				speed = (int)(speed/2);
+				speed = speed/2;
 			}
 			return speed;
 		}
@@ -118,7 +117,7 @@ public partial class calculatrice : MonoBehaviour {
 			int nbStuff = 19;
 			// Merchant slots run from 1 to 18. Position 0 is not used here, and afficheInfos
 			// treats merchantPosition > 0 as a shop item.
-			for (int i = 1; i < 19; i++) {
+			for (int i = 1; i < nbStuff; i++) {
 				GameObject merchantStuff = generateItem(minLevelStuff,maxLevelStuff,-1,60,1,0,-1,-1,-1);
 				// merchantPosition is set before Init.
 				merchantStuff.GetComponent<itemStuff>().merchantPosition = i;
@@ -168,110 +167,110 @@ public partial class calculatrice : MonoBehaviour {
 		/// panel, 1 to the merchant panel, and 2 to both.
 		/// </summary>
 		public void afficheInfos(itemStuff stuff, int position) {
-			string go = string.Empty;
+			string info = string.Empty;
 			
 			// +Quality
 			if (stuff.quality == 0) {
-				go = "[DEDEDE]";
+				info = "[DEDEDE]";
 			}
 			else if (stuff.quality == 1) {
-				go = "[4169E1]";
+				info = "[4169E1]";
 			}
 			else if (stuff.quality == 2) {
-				go = "[FFD700]";
+				info = "[FFD700]";
 			}
-			go += stuff.stuffName+"\r\n";
+			info += stuff.stuffName+"\r\n";
 			
 			// +Weapon
 			if (stuff.family < 20 || (stuff.family > 30 && stuff.family < 200)) {
 				if (stuff.family > 100) {
-					go += "[FFD700]"+Localization.instance.Get("GAME_REQUIRED_LEVEL")+" ";
+					info += "[FFD700]"+Localization.instance.Get("GAME_REQUIRED_LEVEL")+" ";
 				}
 				else {
-					go += "[FFD700]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" ";
+					info += "[FFD700]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" ";
 				}
 				if (stuff.LEVEL <= PlayerLevel) {
-					go += "[4169E1]";
+					info += "[4169E1]";
 				}
 				else {
-					go += "[FF0000]";
+					info += "[FF0000]";
 				}
-				go += stuff.LEVEL+"\r\n";
+				info += stuff.LEVEL+"\r\n";
 			}
 			
 			// +Dammage
 			if (stuff.DMGMin > 0) {
-				go += "[FFFFFF]"+Localization.instance.Get("GAME_DMG")+" [FFD700]"+stuff.DMGMin+"-"+stuff.DMGMax+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("GAME_DMG")+" [FFD700]"+stuff.DMGMin+"-"+stuff.DMGMax+"\r\n";
 			}
 			// +Strength
 			if (stuff.STR > 10) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_STR")+" [FFD700]"+stuff.STR+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_STR")+" [FFD700]"+stuff.STR+"\r\n";
 			}
 			else if (stuff.STR > 0) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_STR")+" [4169E1]"+stuff.STR+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_STR")+" [4169E1]"+stuff.STR+"\r\n";
 			}
 			// +Dexterity
 			if (stuff.DEX > 10) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_DEX")+" [FFD700]"+stuff.DEX+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_DEX")+" [FFD700]"+stuff.DEX+"\r\n";
 			}
 			else if (stuff.DEX > 0) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_DEX")+" [4169E1]"+stuff.DEX+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_DEX")+" [4169E1]"+stuff.DEX+"\r\n";
 			}
 			// +Intelligence
 			if (stuff.INT > 10) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_INT")+" [FFD700]"+stuff.INT+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_INT")+" [FFD700]"+stuff.INT+"\r\n";
 			}
 			else if (stuff.INT > 0) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_INT")+" [4169E1]"+stuff.INT+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_INT")+" [4169E1]"+stuff.INT+"\r\n";
 			}
 			// +Vitality
 			if (stuff.VIT > 10) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_VIT")+" [FFD700]"+stuff.VIT+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_VIT")+" [FFD700]"+stuff.VIT+"\r\n";
 			}
 			else if (stuff.VIT > 0) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_VIT")+" [4169E1]"+stuff.VIT+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_VIT")+" [4169E1]"+stuff.VIT+"\r\n";
 			}
 			// +Armor
 			if (stuff.ARMOR > 10) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_ARMOR")+" [FFD700]"+stuff.ARMOR+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_ARMOR")+" [FFD700]"+stuff.ARMOR+"\r\n";
 			}
 			else if (stuff.ARMOR > 0) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_ARMOR")+" [4169E1]"+stuff.ARMOR+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_ARMOR")+" [4169E1]"+stuff.ARMOR+"\r\n";
 			}
 			// +Resistance
 			if (stuff.RESIST > 10) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_RESIST")+" [FFD700]"+stuff.RESIST+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_RESIST")+" [FFD700]"+stuff.RESIST+"\r\n";
 			}
 			else if (stuff.RESIST > 0) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_RESIST")+" [4169E1]"+stuff.RESIST+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_RESIST")+" [4169E1]"+stuff.RESIST+"\r\n";
 			}
 			// +HP
 			if (stuff.HP > 10) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_HP")+" [FFD700]"+stuff.HP+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_HP")+" [FFD700]"+stuff.HP+"\r\n";
 			}
 			else if (stuff.HP > 0) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_HP")+" [4169E1]"+stuff.HP+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_HP")+" [4169E1]"+stuff.HP+"\r\n";
 			}
 			// +MP
 			if (stuff.MP > 10) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_MP")+" [FFD700]"+stuff.MP+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_MP")+" [FFD700]"+stuff.MP+"\r\n";
 			}
 			else if (stuff.MP > 0) {
-				go += "[FFFFFF]"+Localization.instance.Get("STATS_MP")+" [4169E1]"+stuff.MP+"\r\n";
+				info += "[FFFFFF]"+Localization.instance.Get("STATS_MP")+" [4169E1]"+stuff.MP+"\r\n";
 			}
 			
 			// +Price
 			if (stuff.merchantPosition > 0) {
-				go += "[4169E1]"+Localization.instance.Get("GAME_BUYPRICE")+" ";
+				info += "[4169E1]"+Localization.instance.Get("GAME_BUYPRICE")+" ";
 				if (stuff.PRICE <= PlayerGold) {
-					go += "[A0A0A0]"+stuff.PRICE;
+					info += "[A0A0A0]"+stuff.PRICE;
 				}
 				else {
-					go += "[FF0000]"+stuff.PRICE;
+					info += "[FF0000]"+stuff.PRICE;
 				}
 			}
 			else if (stuff.invPosition > 0 && stuff.sellPrice > 0) {
-				go += "[4169E1]"+Localization.instance.Get("GAME_SELLPRICE")+" [A0A0A0]"+stuff.sellPrice;
+				info += "[4169E1]"+Localization.instance.Get("GAME_SELLPRICE")+" [A0A0A0]"+stuff.sellPrice;
 			}
 			
 			// LEARN SPELL
@@ -279,212 +278,212 @@ public partial class calculatrice : MonoBehaviour {
 				
 				// Families 111, 121, 131 and 141 get no required-spell line.
 				if (stuff.family != 111 && stuff.family != 121 && stuff.family != 131 && stuff.family != 141) {
-					go += "\r\n[EFEFEF]"+Localization.instance.Get("GAME_SPELL_REQUIRED")+" ";
+					info += "\r\n[EFEFEF]"+Localization.instance.Get("GAME_SPELL_REQUIRED")+" ";
 				}
 				// Spell family+level needed
 				if (stuff.family == 112 && PlayerSpells[11] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_11");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_11");
 				}
 				else if (stuff.family == 112 && PlayerSpells[11] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_11");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_11");
 				}
 				else if (stuff.family == 113 && PlayerSpells[12] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_12");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_12");
 				}
 				else if (stuff.family == 113 && PlayerSpells[12] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_12");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_12");
 				}
 				else if (stuff.family == 114 && PlayerSpells[12] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_12");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_12");
 				}
 				else if (stuff.family == 114 && PlayerSpells[12] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_12");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_12");
 				}
 				else if (stuff.family == 115 && PlayerSpells[14] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_14");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_14");
 				}
 				else if (stuff.family == 115 && PlayerSpells[14] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_14");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_14");
 				}
 				else if (stuff.family == 116 && PlayerSpells[15] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_15");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_15");
 				}
 				else if (stuff.family == 116 && PlayerSpells[15] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_15");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_15");
 				}
 				else if (stuff.family == 117 && PlayerSpells[15] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_15");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_15");
 				}
 				else if (stuff.family == 117 && PlayerSpells[15] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_15");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_15");
 				}
 				
 				if (stuff.family == 122 && PlayerSpells[21] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_21");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_21");
 				}
 				else if (stuff.family == 122 && PlayerSpells[21] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_21");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_21");
 				}
 				else if (stuff.family == 123 && PlayerSpells[22] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_22");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_22");
 				}
 				else if (stuff.family == 123 && PlayerSpells[22] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_22");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_22");
 				}
 				else if (stuff.family == 124 && PlayerSpells[22] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_22");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_22");
 				}
 				else if (stuff.family == 124 && PlayerSpells[22] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_22");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_22");
 				}
 				else if (stuff.family == 125 && PlayerSpells[24] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_24");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_24");
 				}
 				else if (stuff.family == 125 && PlayerSpells[24] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_24");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_24");
 				}
 				else if (stuff.family == 126 && PlayerSpells[25] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_25");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_25");
 				}
 				else if (stuff.family == 126 && PlayerSpells[25] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_25");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_25");
 				}
 				else if (stuff.family == 127 && PlayerSpells[25] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_25");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_25");
 				}
 				else if (stuff.family == 127 && PlayerSpells[25] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_25");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_25");
 				}
 				
 				if (stuff.family == 132 && PlayerSpells[31] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_31");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_31");
 				}
 				else if (stuff.family == 132 && PlayerSpells[31] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_31");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_31");
 				}
 				else if (stuff.family == 133 && PlayerSpells[32] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_32");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_32");
 				}
 				else if (stuff.family == 133 && PlayerSpells[32] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_32");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_32");
 				}
 				else if (stuff.family == 134 && PlayerSpells[32] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_32");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_32");
 				}
 				else if (stuff.family == 134 && PlayerSpells[32] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_32");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_32");
 				}
 				else if (stuff.family == 135 && PlayerSpells[34] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_34");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_34");
 				}
 				else if (stuff.family == 135 && PlayerSpells[34] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_34");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_34");
 				}
 				else if (stuff.family == 136 && PlayerSpells[35] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_35");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_35");
 				}
 				else if (stuff.family == 136 && PlayerSpells[35] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_35");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_35");
 				}
 				else if (stuff.family == 137 && PlayerSpells[35] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_35");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_35");
 				}
 				else if (stuff.family == 137 && PlayerSpells[35] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_35");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_35");
 				}
 				
 				if (stuff.family == 142 && PlayerSpells[41] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_41");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_41");
 				}
 				else if (stuff.family == 142 && PlayerSpells[41] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_41");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_41");
 				}
 				else if (stuff.family == 143 && PlayerSpells[42] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_42");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_42");
 				}
 				else if (stuff.family == 143 && PlayerSpells[42] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_42");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_42");
 				}
 				else if (stuff.family == 144 && PlayerSpells[42] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_42");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_42");
 				}
 				else if (stuff.family == 144 && PlayerSpells[42] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_42");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_42");
 				}
 				else if (stuff.family == 145 && PlayerSpells[44] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_44");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_44");
 				}
 				else if (stuff.family == 145 && PlayerSpells[44] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_44");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_44");
 				}
 				else if (stuff.family == 146 && PlayerSpells[45] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_45");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_45");
 				}
 				else if (stuff.family == 146 && PlayerSpells[45] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_45");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_45");
 				}
 				else if (stuff.family == 147 && PlayerSpells[45] < 1) {
-					go += "[FF0000]"+Localization.instance.Get("SPELL_45");
+					info += "[FF0000]"+Localization.instance.Get("SPELL_45");
 				}
 				else if (stuff.family == 147 && PlayerSpells[45] > 0) {
-					go += "[4169E1]"+Localization.instance.Get("SPELL_45");
+					info += "[4169E1]"+Localization.instance.Get("SPELL_45");
 				}
 				
 				// Niveau actuel
 				if (PlayerSpells[stuff.family-100] == 0) {
-					go += "\r\n\r\n[EFEFEF]"+Localization.instance.Get("GAME_CURRENT_LEVEL")+" [4169E1]"+PlayerSpells[stuff.family-100];
+					info += "\r\n\r\n[EFEFEF]"+Localization.instance.Get("GAME_CURRENT_LEVEL")+" [4169E1]"+PlayerSpells[stuff.family-100];
 				}
 				else if (PlayerSpells[stuff.family-100] < 20) {
-					go += "\r\n\r\n[EFEFEF]"+Localization.instance.Get("GAME_CURRENT_LEVEL")+" [FFD700]"+PlayerSpells[stuff.family-100];
+					info += "\r\n\r\n[EFEFEF]"+Localization.instance.Get("GAME_CURRENT_LEVEL")+" [FFD700]"+PlayerSpells[stuff.family-100];
 				}
 				else {
-					go += "\r\n\r\n[EFEFEF]"+Localization.instance.Get("GAME_CURRENT_LEVEL")+" [FF0000]"+PlayerSpells[stuff.family-100];
+					info += "\r\n\r\n[EFEFEF]"+Localization.instance.Get("GAME_CURRENT_LEVEL")+" [FF0000]"+PlayerSpells[stuff.family-100];
 				}
 				
 				// Spell points
 				int pointRest = (PlayerLevel*2)-PlayerSpellsLearnt;
 				if (pointRest == 0) {
-					go += "\r\n[EFEFEF]"+Localization.instance.Get("GAME_LEARNABLESPELLS")+" [FF0000]"+pointRest;
+					info += "\r\n[EFEFEF]"+Localization.instance.Get("GAME_LEARNABLESPELLS")+" [FF0000]"+pointRest;
 				}
 				else {
-					go += "\r\n[EFEFEF]"+Localization.instance.Get("GAME_LEARNABLESPELLS")+" [FFD700]"+pointRest;
+					info += "\r\n[EFEFEF]"+Localization.instance.Get("GAME_LEARNABLESPELLS")+" [FFD700]"+pointRest;
 				}
 				
 				// CLICK on item
 				if (PlayerSpells[stuff.family-100] < 20) {
-					go += "\r\n\r\n[FF1010]"+Localization.instance.Get("GAME_WHATTODO");
+					info += "\r\n\r\n[FF1010]"+Localization.instance.Get("GAME_WHATTODO");
 				}
 				else {
-					go += "\r\n\r\n[FF1010]"+Localization.instance.Get("GAME_MAX");
+					info += "\r\n\r\n[FF1010]"+Localization.instance.Get("GAME_MAX");
 				}
 				
 			}
 			
 			// Spells name in their own section
 			if (stuff.family > 499) {
-				go = stuff.stuffName;
+				info = stuff.stuffName;
 			}
 			
 			// PotionLife+Mana limit (20)
 			if (stuff.family == 20 || stuff.family == 25) {
-				go += "\r\n\r\n"+Localization.instance.Get("GAME_OWNED")+" [FFD700]"+PotionHP;
+				info += "\r\n\r\n"+Localization.instance.Get("GAME_OWNED")+" [FFD700]"+PotionHP;
 				if (PotionHP == 20) {
-					go += " [FF0000]"+Localization.instance.Get("GAME_MAX");
+					info += " [FF0000]"+Localization.instance.Get("GAME_MAX");
 				}
 			}
 			if (stuff.family == 21 || stuff.family == 26) {
-				go += "\r\n\r\n"+Localization.instance.Get("GAME_OWNED")+" [FFD700]"+PotionMP;
+				info += "\r\n\r\n"+Localization.instance.Get("GAME_OWNED")+" [FFD700]"+PotionMP;
 				if (PotionMP == 20) {
-					go += " [FF0000]"+Localization.instance.Get("GAME_MAX");
+					info += " [FF0000]"+Localization.instance.Get("GAME_MAX");
 				}
 			}
 			
 			// AFFICHAGE
 			if (position == 0 || position == 2) {
-				inventaireDetail.text = go;
+				inventaireDetail.text = info;
 			}
 			if (position == 1 || position == 2) {
-				merchantDetail.text = go;
+				merchantDetail.text = info;
 			}
 		}
 		public void emptyInfos() {
@@ -497,152 +496,152 @@ public partial class calculatrice : MonoBehaviour {
 		/// returns only the opening colour tag.
 		/// </summary>
 		public string getSpellsInfo_magic(int spell, int level) {
-			string go = "[FFD700]";
+			string info = "[FFD700]";
 			
 			if (spell == 1) {
-				go += Localization.instance.Get("SPELL_21")+"\r\n";
-				go += "[EFEFEF]"+Localization.instance.Get("SPELL_21_DESC")+"\r\n";
+				info += Localization.instance.Get("SPELL_21")+"\r\n";
+				info += "[EFEFEF]"+Localization.instance.Get("SPELL_21_DESC")+"\r\n";
 				
 				// Level 0 means the spell is not learnt yet, so only the next level is shown.
 				if (level > 0) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort21_mp(level)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort21_damages(level,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort21_damages(level,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort21_mp(level)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort21_damages(level,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort21_damages(level,2)+"\r\n";
 					
-					go += "\r\n";
+					info += "\r\n";
 				}
 				
 				// At level 20 there is no next level to preview.
 				if (level < 20) {
 					// The next-level block is built by calling the helpers with level + 1.
-					go += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort21_mp(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort21_damages(level+1,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort21_damages(level+1,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort21_mp(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort21_damages(level+1,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort21_damages(level+1,2)+"\r\n";
 				}
 			}
 			else if (spell == 2) {
-				go += Localization.instance.Get("SPELL_22")+"\r\n";
-				go += "[EFEFEF]"+Localization.instance.Get("SPELL_22_DESC")+"\r\n";
+				info += Localization.instance.Get("SPELL_22")+"\r\n";
+				info += "[EFEFEF]"+Localization.instance.Get("SPELL_22_DESC")+"\r\n";
 				
 				if (level > 0) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort22_mp(level)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort22_damages(level,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort22_damages(level,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort22_mp(level)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort22_damages(level,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort22_damages(level,2)+"\r\n";
 					
-					go += "\r\n";
+					info += "\r\n";
 				}
 				
 				if (level < 20) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort22_mp(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort22_damages(level+1,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort22_damages(level+1,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort22_mp(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort22_damages(level+1,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort22_damages(level+1,2)+"\r\n";
 				}
 			}
 			else if (spell == 3) {
-				go += Localization.instance.Get("SPELL_23")+"\r\n";
-				go += "[EFEFEF]"+Localization.instance.Get("SPELL_23_DESC")+"\r\n";
+				info += Localization.instance.Get("SPELL_23")+"\r\n";
+				info += "[EFEFEF]"+Localization.instance.Get("SPELL_23_DESC")+"\r\n";
 				
 				if (level > 0) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort23_mp(level)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort23_damages(level,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort23_damages(level,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort23_mp(level)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort23_damages(level,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort23_damages(level,2)+"\r\n";
 					
-					go += "\r\n";
+					info += "\r\n";
 				}
 				
 				if (level < 20) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort23_mp(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort23_damages(level+1,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort23_damages(level+1,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort23_mp(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort23_damages(level+1,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort23_damages(level+1,2)+"\r\n";
 				}
 			}
 			else if (spell == 4) {
-				go += Localization.instance.Get("SPELL_24")+"\r\n";
-				go += "[EFEFEF]"+Localization.instance.Get("SPELL_24_DESC")+"\r\n";
+				info += Localization.instance.Get("SPELL_24")+"\r\n";
+				info += "[EFEFEF]"+Localization.instance.Get("SPELL_24_DESC")+"\r\n";
 				
 				if (level > 0) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort24_mp(level)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort24_damages(level,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort24_damages(level,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort24_mp(level)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort24_damages(level,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort24_damages(level,2)+"\r\n";
 					
-					go += "\r\n";
+					info += "\r\n";
 				}
 				
 				if (level < 20) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort24_mp(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort24_damages(level+1,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort24_damages(level+1,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort24_mp(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort24_damages(level+1,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort24_damages(level+1,2)+"\r\n";
 				}
 			}
 			else if (spell == 5) {
-				go += Localization.instance.Get("SPELL_25")+"\r\n";
-				go += "[EFEFEF]"+Localization.instance.Get("SPELL_25_DESC")+"\r\n";
+				info += Localization.instance.Get("SPELL_25")+"\r\n";
+				info += "[EFEFEF]"+Localization.instance.Get("SPELL_25_DESC")+"\r\n";
 				
 				if (level > 0) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort25_mp(level)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort25_damages(level,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort25_damages(level,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort25_mp(level)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort25_damages(level,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort25_damages(level,2)+"\r\n";
 					
-					go += "\r\n";
+					info += "\r\n";
 				}
 				
 				if (level < 20) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort25_mp(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort25_damages(level+1,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort25_damages(level+1,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort25_mp(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort25_damages(level+1,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort25_damages(level+1,2)+"\r\n";
 				}
 			}
 			else if (spell == 6) {
-				go += Localization.instance.Get("SPELL_26")+"\r\n";
-				go += "[EFEFEF]"+Localization.instance.Get("SPELL_26_DESC")+"\r\n";
+				info += Localization.instance.Get("SPELL_26")+"\r\n";
+				info += "[EFEFEF]"+Localization.instance.Get("SPELL_26_DESC")+"\r\n";
 				
 				if (level > 0) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort26_mp(level)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort26_damages(level,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort26_damages(level,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort26_mp(level)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort26_damages(level,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort26_damages(level,2)+"\r\n";
 					
-					go += "\r\n";
+					info += "\r\n";
 				}
 				
 				if (level < 20) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort26_mp(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort26_damages(level+1,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort26_damages(level+1,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort26_mp(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort26_damages(level+1,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort26_damages(level+1,2)+"\r\n";
 				}
 			}
 			else if (spell == 7) {
-				go += Localization.instance.Get("SPELL_27")+"\r\n";
-				go += "[EFEFEF]"+Localization.instance.Get("SPELL_27_DESC")+"\r\n";
+				info += Localization.instance.Get("SPELL_27")+"\r\n";
+				info += "[EFEFEF]"+Localization.instance.Get("SPELL_27_DESC")+"\r\n";
 				
 				if (level > 0) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort27_mp(level)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort27_damages(level,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort27_damages(level,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" "+level+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort27_mp(level)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort27_damages(level,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort27_damages(level,2)+"\r\n";
 					
-					go += "\r\n";
+					info += "\r\n";
 				}
 				
 				if (level < 20) {
-					go += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort27_mp(level+1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort27_damages(level+1,1)+"\r\n";
-					go += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort27_damages(level+1,2)+"\r\n";
+					info += "[4169E1]"+Localization.instance.Get("GAME_NEXT_LEVEL")+" "+(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MANA_NEEDED")+" [FFD700]"+sort27_mp(level+1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MIN")+" [FFD700]"+sort27_damages(level+1,1)+"\r\n";
+					info += "[EFEFEF]"+Localization.instance.Get("GAME_MAXSPELL")+" [FFD700]"+sort27_damages(level+1,2)+"\r\n";
 				}
 			}
 			
-			return go;
+			return info;
 		}
 }

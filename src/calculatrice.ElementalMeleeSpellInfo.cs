@@ -51,7 +51,7 @@ public partial class calculatrice : MonoBehaviour {
         {
             // This variable is declared only in this branch because only spell 2 shows an extra
             // count.
-            int dest;
+            int amount;
             msg += Localization.instance.Get("SPELL_42") + "\r\n";
             msg += "[EFEFEF]" + Localization.instance.Get("SPELL_42_DESC") + "\r\n";
             if (level > 0)
@@ -61,9 +61,9 @@ public partial class calculatrice : MonoBehaviour {
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_MIN") + " [FFD700]" + sort42_damages(level, 1) + "\r\n";
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_MAXSPELL") + " [FFD700]" + sort42_damages(level, 2) + "\r\n";
                 //? lightnings
-                dest = (int)Mathf.Floor(level / 5f);
-                dest += 1;
-                msg += "[FFD700]" + dest + " [EFEFEF]lightnings\r\n";
+                amount = (int)Mathf.Floor(level / 5f);
+                amount += 1;
+                msg += "[FFD700]" + amount + " [EFEFEF]lightnings\r\n";
                 msg += "\r\n";
             }
             if (level < 20)
@@ -73,11 +73,11 @@ public partial class calculatrice : MonoBehaviour {
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_MIN") + " [FFD700]" + sort42_damages((level + 1), 1) + "\r\n";
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_MAXSPELL") + " [FFD700]" + sort42_damages((level + 1), 2) + "\r\n";
                 //? lightnings
-                dest = (int)Mathf.Floor((level + 1f) / 5f);
-                dest += 1;
+                amount = (int)Mathf.Floor((level + 1f) / 5f);
+                amount += 1;
                 // The word "lightnings" is a literal, not a localization key, so it always appears
                 // in English.
-                msg += "[FFD700]" + dest + " [EFEFEF]lightnings\r\n";
+                msg += "[FFD700]" + amount + " [EFEFEF]lightnings\r\n";
             }
         }
         else if (spell == 3)
@@ -195,7 +195,7 @@ public partial class calculatrice : MonoBehaviour {
         string msg = "[FFD700]";
         // A single scratch variable is reused for every derived figure. Each value is written just
         // before it is printed, so the order of these pairs must be kept.
-        int dest = 0;
+        int amount = 0;
         if (spell == 1)
         {
             msg += Localization.instance.Get("SPELL_11") + "\r\n";
@@ -206,8 +206,8 @@ public partial class calculatrice : MonoBehaviour {
                 msg += "[4169E1]" + Localization.instance.Get("GAME_ACTUAL_LEVEL") + " " + PlayerSpells[11] + "\r\n";
                 // Damage is 50 + 2 × level percent. For example, level 3 shows 56% and level 20
                 // shows 90%.
-                dest = 50 + (PlayerSpells[11] * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 50 + (PlayerSpells[11] * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
             // Below the cap of 20, the next level is previewed. This header shows no level number
             // and uses a different colour from the elemental layout.
@@ -216,8 +216,8 @@ public partial class calculatrice : MonoBehaviour {
                 msg += "\r\n";
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_NEXT_LEVEL") + "  \r\n";
                 // Damage at level + 1. For example, from level 3 this previews 58%.
-                dest = 50 + ((PlayerSpells[11] + 1) * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 50 + ((PlayerSpells[11] + 1) * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
         }
         else if (spell == 2)
@@ -229,12 +229,12 @@ public partial class calculatrice : MonoBehaviour {
                 msg += "[4169E1]" + Localization.instance.Get("GAME_ACTUAL_LEVEL") + " " + PlayerSpells[12] + "\r\n";
                 // Costs are based on (level − 1) so that level 1 pays the base cost. Here level 1
                 // costs 5 MP and level 4 costs 14 MP.
-                dest = 5 + ((PlayerSpells[12] - 1) * 3);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
+                amount = 5 + ((PlayerSpells[12] - 1) * 3);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
                 // Damage is 100 + 4 × (level − 1) percent. For example, level 1 shows 100% and
                 // level 20 shows 176%.
-                dest = 100 + ((PlayerSpells[12] - 1) * 4);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 100 + ((PlayerSpells[12] - 1) * 4);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
             if (PlayerSpells[12] < 20)
             {
@@ -242,10 +242,10 @@ public partial class calculatrice : MonoBehaviour {
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_NEXT_LEVEL") + "  \r\n";
                 // The next level's cost is base + step × level, which equals the (level − 1)
                 // formula applied to level + 1. For example, from level 4 this previews 17 MP.
-                dest = 5 + (PlayerSpells[12] * 3);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
-                dest = 100 + (PlayerSpells[12] * 4);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 5 + (PlayerSpells[12] * 3);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
+                amount = 100 + (PlayerSpells[12] * 4);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
         }
         else if (spell == 3)
@@ -255,26 +255,26 @@ public partial class calculatrice : MonoBehaviour {
             if (PlayerSpells[13] > 0)
             {
                 msg += "[4169E1]" + Localization.instance.Get("GAME_ACTUAL_LEVEL") + " " + PlayerSpells[13] + "\r\n";
-                dest = 5 + ((PlayerSpells[13] - 1) * 3);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
+                amount = 5 + ((PlayerSpells[13] - 1) * 3);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
                 // Armor is 9 × level percent. For example, level 5 shows 45% and level 20 shows
                 // 180%.
-                dest = 9 * PlayerSpells[13];
-                msg += "[4169E1]" + Localization.instance.Get("STATS_ARMOR") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 9 * PlayerSpells[13];
+                msg += "[4169E1]" + Localization.instance.Get("STATS_ARMOR") + " [FFFFFF]" + amount + "%\r\n";
                 // Damage is 25 + 2 × level percent. For example, level 10 shows 45%.
-                dest = 25 + (PlayerSpells[13] * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 25 + (PlayerSpells[13] * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
             if (PlayerSpells[13] < 20)
             {
                 msg += "\r\n";
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_NEXT_LEVEL") + "  \r\n";
-                dest = 5 + (PlayerSpells[13] * 3);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
-                dest = 9 * (PlayerSpells[13] + 1);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_ARMOR") + " [FFFFFF]" + dest + "%\r\n";
-                dest = 25 + ((PlayerSpells[13] + 1) * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 5 + (PlayerSpells[13] * 3);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
+                amount = 9 * (PlayerSpells[13] + 1);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_ARMOR") + " [FFFFFF]" + amount + "%\r\n";
+                amount = 25 + ((PlayerSpells[13] + 1) * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
         }
         else if (spell == 4)
@@ -286,26 +286,26 @@ public partial class calculatrice : MonoBehaviour {
                 msg += "[4169E1]" + Localization.instance.Get("GAME_ACTUAL_LEVEL") + " " + PlayerSpells[14] + "\r\n";
                 // Cost is 2 + 2 × (level − 1), which equals 2 × level. For example, level 6 costs
                 // 12 MP.
-                dest = 2 + ((PlayerSpells[14] - 1) * 2);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
+                amount = 2 + ((PlayerSpells[14] - 1) * 2);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
                 // Speed is 2 × level and is shown without a percent sign. For example, level 6
                 // gives 12.
-                dest = 2 * PlayerSpells[14];
-                msg += "[4169E1]" + Localization.instance.Get("STATS_SPEED") + " [FFFFFF]" + dest + "\r\n";
+                amount = 2 * PlayerSpells[14];
+                msg += "[4169E1]" + Localization.instance.Get("STATS_SPEED") + " [FFFFFF]" + amount + "\r\n";
                 // Damage is 33 + 2 × level percent. For example, level 6 shows 45%.
-                dest = 33 + (PlayerSpells[14] * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 33 + (PlayerSpells[14] * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
             if (PlayerSpells[14] < 20)
             {
                 msg += "\r\n";
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_NEXT_LEVEL") + "  \r\n";
-                dest = 2 + ((PlayerSpells[14]) * 2);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
-                dest = 2 * (PlayerSpells[14] + 1);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_SPEED") + " [FFFFFF]" + dest + "\r\n";
-                dest = 33 + ((PlayerSpells[14] + 1) * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 2 + ((PlayerSpells[14]) * 2);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
+                amount = 2 * (PlayerSpells[14] + 1);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_SPEED") + " [FFFFFF]" + amount + "\r\n";
+                amount = 33 + ((PlayerSpells[14] + 1) * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
         }
         else if (spell == 5)
@@ -316,25 +316,25 @@ public partial class calculatrice : MonoBehaviour {
             {
                 msg += "[4169E1]" + Localization.instance.Get("GAME_ACTUAL_LEVEL") + " " + PlayerSpells[15] + "\r\n";
                 // Cost is 5 + 4 × (level − 1). For example, level 3 costs 13 MP.
-                dest = 5 + ((PlayerSpells[15] - 1) * 4);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
+                amount = 5 + ((PlayerSpells[15] - 1) * 4);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
                 // The HP bonus is 4 × level percent. For example, level 3 gives 12%.
-                dest = 4 * PlayerSpells[15];
-                msg += "[4169E1]" + Localization.instance.Get("STATS_HP") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 4 * PlayerSpells[15];
+                msg += "[4169E1]" + Localization.instance.Get("STATS_HP") + " [FFFFFF]" + amount + "%\r\n";
                 // Damage is 60 + 2 × level percent. For example, level 3 shows 66%.
-                dest = 60 + (PlayerSpells[15] * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 60 + (PlayerSpells[15] * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
             if (PlayerSpells[15] < 20)
             {
                 msg += "\r\n";
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_NEXT_LEVEL") + "  \r\n";
-                dest = 5 + (PlayerSpells[15] * 4);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
-                dest = 4 * (PlayerSpells[15] + 1);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_HP") + " [FFFFFF]" + dest + "%\r\n";
-                dest = 60 + ((PlayerSpells[15] + 1) * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 5 + (PlayerSpells[15] * 4);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
+                amount = 4 * (PlayerSpells[15] + 1);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_HP") + " [FFFFFF]" + amount + "%\r\n";
+                amount = 60 + ((PlayerSpells[15] + 1) * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
 
         }
@@ -347,20 +347,20 @@ public partial class calculatrice : MonoBehaviour {
                 msg += "[4169E1]" + Localization.instance.Get("GAME_ACTUAL_LEVEL") + " " + PlayerSpells[16] + "\r\n";
                 // The mana figure here is 5 × level, and it is printed as a percentage rather than
                 // a flat cost. For example, level 4 shows 20%.
-                dest = 5 * PlayerSpells[16];
-                msg += "[4169E1]" + Localization.instance.Get("GAME_MANA_NEEDED") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 5 * PlayerSpells[16];
+                msg += "[4169E1]" + Localization.instance.Get("GAME_MANA_NEEDED") + " [FFFFFF]" + amount + "%\r\n";
                 // Damage is 50 + 2 × level percent, the same curve as skill 1.
-                dest = 50 + (PlayerSpells[16] * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 50 + (PlayerSpells[16] * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
             if (PlayerSpells[16] < 20)
             {
                 msg += "\r\n";
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_NEXT_LEVEL") + "  \r\n";
-                dest = 5 * (PlayerSpells[16] + 1);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_MANA_NEEDED") + " [FFFFFF]" + dest + "%\r\n";
-                dest = 50 + ((PlayerSpells[16] + 1) * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 5 * (PlayerSpells[16] + 1);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_MANA_NEEDED") + " [FFFFFF]" + amount + "%\r\n";
+                amount = 50 + ((PlayerSpells[16] + 1) * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
 
         }
@@ -373,25 +373,25 @@ public partial class calculatrice : MonoBehaviour {
                 msg += "[4169E1]" + Localization.instance.Get("GAME_ACTUAL_LEVEL") + " " + PlayerSpells[17] + "\r\n";
                 // Cost is 10 + 5 × (level − 1). For example, level 1 costs 10 MP and level 5 costs
                 // 30 MP.
-                dest = 10 + ((PlayerSpells[17] - 1) * 5);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
+                amount = 10 + ((PlayerSpells[17] - 1) * 5);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
                 // Duration is 2 × level, with no unit appended. For example, level 5 gives 10.
-                dest = 2 * PlayerSpells[17];
-                msg += "[4169E1]" + Localization.instance.Get("GAME_TIME") + " [FFFFFF]" + dest + "\r\n";
+                amount = 2 * PlayerSpells[17];
+                msg += "[4169E1]" + Localization.instance.Get("GAME_TIME") + " [FFFFFF]" + amount + "\r\n";
                 // Damage is 65 + 2 × level percent. For example, level 5 shows 75%.
-                dest = 65 + (PlayerSpells[17] * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 65 + (PlayerSpells[17] * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
             if (PlayerSpells[17] < 20)
             {
                 msg += "\r\n";
                 msg += "[EFEFEF]" + Localization.instance.Get("GAME_NEXT_LEVEL") + "  \r\n";
-                dest = 10 + (PlayerSpells[17] * 5);
-                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + dest + "\r\n";
-                dest = 2 * (PlayerSpells[17] + 1);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_TIME") + " [FFFFFF]" + dest + "\r\n";
-                dest = 65 + ((PlayerSpells[17] + 1) * 2);
-                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + dest + "%\r\n";
+                amount = 10 + (PlayerSpells[17] * 5);
+                msg += "[4169E1]" + Localization.instance.Get("STATS_MP") + " [FFFFFF]" + amount + "\r\n";
+                amount = 2 * (PlayerSpells[17] + 1);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_TIME") + " [FFFFFF]" + amount + "\r\n";
+                amount = 65 + ((PlayerSpells[17] + 1) * 2);
+                msg += "[4169E1]" + Localization.instance.Get("GAME_DMG") + " [FFFFFF]" + amount + "%\r\n";
             }
 
         }

@@ -14,30 +14,30 @@ public partial class calculatrice : MonoBehaviour {
 		// GameObject.Find only returns active objects, so each named window must be active in the
 		// scene when this line runs. If one is missing, Find returns null and the
 		// GetComponentsInChildren call on it throws.
-		GameObject UIDRAGGO = GameObject.Find("UIConfirmBox");
+		GameObject window = GameObject.Find("UIConfirmBox");
 		// GetComponentsInChildren without the includeInactive flag skips inactive children, so
 		// drag handles on hidden sub-objects stay enabled.
-		UIDragObject[] allChildren = UIDRAGGO.GetComponentsInChildren<UIDragObject>();
+		UIDragObject[] allChildren = window.GetComponentsInChildren<UIDragObject>();
 		foreach (UIDragObject child in allChildren) {child.enabled = false;}
 		
-		UIDRAGGO = GameObject.Find("UIInventory");
-		allChildren = UIDRAGGO.GetComponentsInChildren<UIDragObject>();
+		window = GameObject.Find("UIInventory");
+		allChildren = window.GetComponentsInChildren<UIDragObject>();
 		foreach (UIDragObject child in allChildren) {child.enabled = false;}
 		
-		UIDRAGGO = GameObject.Find("UIMerchant");
-		allChildren = UIDRAGGO.GetComponentsInChildren<UIDragObject>();
+		window = GameObject.Find("UIMerchant");
+		allChildren = window.GetComponentsInChildren<UIDragObject>();
 		foreach (UIDragObject child in allChildren) {child.enabled = false;}
 		
-		UIDRAGGO = GameObject.Find("UISkills");
-		allChildren = UIDRAGGO.GetComponentsInChildren<UIDragObject>();
+		window = GameObject.Find("UISkills");
+		allChildren = window.GetComponentsInChildren<UIDragObject>();
 		foreach (UIDragObject child in allChildren) {child.enabled = false;}
 		
-		UIDRAGGO = GameObject.Find("UIStash");
-		allChildren = UIDRAGGO.GetComponentsInChildren<UIDragObject>();
+		window = GameObject.Find("UIStash");
+		allChildren = window.GetComponentsInChildren<UIDragObject>();
 		foreach (UIDragObject child in allChildren) {child.enabled = false;}
 		
-		UIDRAGGO = GameObject.Find("UIStats");
-		allChildren = UIDRAGGO.GetComponentsInChildren<UIDragObject>();
+		window = GameObject.Find("UIStats");
+		allChildren = window.GetComponentsInChildren<UIDragObject>();
 		foreach (UIDragObject child in allChildren) {child.enabled = false;}
 		
 		// initialisation des fenetres suivis du joueur
@@ -554,7 +554,7 @@ public partial class calculatrice : MonoBehaviour {
 		UISprite equipementSprite = container.transform.Find("Background").GetComponent<UISprite>();
 		equipementSprite.spriteName = itemIcon;
 		// The icon is forced to 70×70 whatever the prefab size.
-		container.transform.Find("Background").transform.localScale = new Vector3(70,70,0);
+		container.transform.Find("Background").localScale = new Vector3(70,70,0);
 		
 		return container;
 	}
@@ -649,7 +649,8 @@ public partial class calculatrice : MonoBehaviour {
 		if (quality == 2) {
 			Valeur = (int) Mathf.Floor(level * 15f);
 		}
-		// For example, level 10, quality 0, family 6 gives 90 × 1.2 = 108.
+		// For example, level 10, quality 0, family 6 gives ceil(90 × 1.2f) = 109, as 1.2f lies a
+		// little above 1.2.
 		return (int)Mathf.Ceil(Valeur * characteristic);
 	}
 

@@ -8,17 +8,17 @@ public partial class calculatrice : MonoBehaviour
 	void InitPlayer ()
 	{
 		int Charselect = PlayerPrefs.GetInt("LOADCHAR");
-		int p_Infos = PlayerPrefs.GetInt("SAVE"+Charselect+"_0");
+		int savedLevel = PlayerPrefs.GetInt("SAVE"+Charselect+"_0");
 		// Slot 0 of a save is the level and is 0 only for a fresh or unused slot, so character
 		// index 0 or a zero level always rebuilds a new character and overwrites what is stored.
-		if( Charselect == 0 || p_Infos == 0 ) {
+		if( Charselect == 0 || savedLevel == 0 ) {
 			// NEW CHAKRAKTERRRRR
 			PlayerName = PlayerPrefs.GetString("SAVE"+Charselect+"_CHARNAME");
 			GameObject.Find("0_TITLE").GetComponent<UILabel>().text = PlayerName;
 
-			p_Infos = 1; // 1st time
-			PlayerLevel = p_Infos;
-			PlayerPrefs.SetInt("SAVE"+Charselect+"_0", p_Infos);
+			savedLevel = 1; // 1st time
+			PlayerLevel = savedLevel;
+			PlayerPrefs.SetInt("SAVE"+Charselect+"_0", savedLevel);
 
 			PlayerSpellsLearnt = 1; // 2STATE SPELLS
 			PlayerPrefs.SetInt("SAVE"+Charselect+"_1", PlayerSpellsLearnt);
@@ -137,7 +137,7 @@ public partial class calculatrice : MonoBehaviour
 				myGo = GameObject.Find("level_spell_"+sp);
 				if(myGo) {
 					UILabel label_spell = myGo.GetComponent<UILabel>();
-					label_spell.text = string.Empty+PlayerSpells[sp]+string.Empty;
+					label_spell.text = string.Empty+PlayerSpells[sp];
 				}
 			}
 			// new char give 1 spell "Coup de lance"
@@ -148,7 +148,7 @@ public partial class calculatrice : MonoBehaviour
 			itemStuff item = go.GetComponent<itemStuff>();
 			item.stuffPosition = 8;
 			item.Init();
-			Stuff[8] = go.gameObject;
+			Stuff[8] = go;
 
 			// Item stats are added to both the total and the bonus fields, so the bonus fields can
 			// later be subtracted to recover the base value. The updated totals and damage are saved
@@ -386,8 +386,8 @@ public partial class calculatrice : MonoBehaviour
 		if(Hero.SPELL1 > 0 ) {
 			Transform spellCastPos = GameObject.Find("BOXBG1").transform;
 			spellCastPos.gameObject.GetComponent<Collider>().enabled = false;
-			GameObject spellCastInstantiate = (GameObject) Instantiate(SpellsButtons[Hero.SPELL1], new Vector3(spellCastPos.position.x, spellCastPos.position.y, spellCastPos.position.z), Quaternion.Euler(0,0,0));
-			spellCastInstantiate.transform.parent = spellCastPos.parent.transform;
+			GameObject spellCastInstantiate = (GameObject) Instantiate(SpellsButtons[Hero.SPELL1], spellCastPos.position, Quaternion.Euler(0,0,0));
+			spellCastInstantiate.transform.parent = spellCastPos.parent;
 			spellCastInstantiate.transform.localScale = new Vector3(0.7f,0.7f,0.7f);
 			spellCastInstantiate.transform.localRotation = spellCastPos.localRotation;
 			spellCastInstantiate.name = "SPELLCAST1";
@@ -396,8 +396,8 @@ public partial class calculatrice : MonoBehaviour
 		if(Hero.SPELL2 > 0 ) {
 			Transform spellCastPos = GameObject.Find("BOXBG2").transform;
 			spellCastPos.gameObject.GetComponent<Collider>().enabled = false;
-			GameObject spellCastInstantiate = (GameObject) Instantiate(SpellsButtons[Hero.SPELL2], new Vector3(spellCastPos.position.x, spellCastPos.position.y, spellCastPos.position.z), Quaternion.Euler(0,0,0));
-			spellCastInstantiate.transform.parent = spellCastPos.parent.transform;
+			GameObject spellCastInstantiate = (GameObject) Instantiate(SpellsButtons[Hero.SPELL2], spellCastPos.position, Quaternion.Euler(0,0,0));
+			spellCastInstantiate.transform.parent = spellCastPos.parent;
 			spellCastInstantiate.transform.localScale = new Vector3(0.7f,0.7f,0.7f);
 			spellCastInstantiate.transform.localRotation = spellCastPos.localRotation;
 			spellCastInstantiate.name = "SPELLCAST2";
@@ -406,8 +406,8 @@ public partial class calculatrice : MonoBehaviour
 		if(Hero.SPELL3 > 0 ) {
 			Transform spellCastPos = GameObject.Find("BOXBG3").transform;
 			spellCastPos.gameObject.GetComponent<Collider>().enabled = false;
-			GameObject spellCastInstantiate = (GameObject) Instantiate(SpellsButtons[Hero.SPELL3], new Vector3(spellCastPos.position.x, spellCastPos.position.y, spellCastPos.position.z), Quaternion.Euler(0,0,0));
-			spellCastInstantiate.transform.parent = spellCastPos.parent.transform;
+			GameObject spellCastInstantiate = (GameObject) Instantiate(SpellsButtons[Hero.SPELL3], spellCastPos.position, Quaternion.Euler(0,0,0));
+			spellCastInstantiate.transform.parent = spellCastPos.parent;
 			spellCastInstantiate.transform.localScale = new Vector3(0.7f,0.7f,0.7f);
 			spellCastInstantiate.transform.localRotation = spellCastPos.localRotation;
 			spellCastInstantiate.name = "SPELLCAST3";
@@ -419,7 +419,7 @@ public partial class calculatrice : MonoBehaviour
 			myGo = GameObject.Find("level_spell_"+sp);
 			if(myGo) {
 				UILabel label_spell = myGo.GetComponent<UILabel>();
-				label_spell.text = string.Empty+PlayerSpells[sp]+string.Empty;
+				label_spell.text = string.Empty+PlayerSpells[sp];
 			}
 		}
 

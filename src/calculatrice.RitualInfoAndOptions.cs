@@ -520,7 +520,7 @@ public partial class calculatrice : MonoBehaviour {
 	public void showStory(int story){
 		//display the story window
 		if(PlayerPrefs.GetInt("STORY"+PlayerPrefs.GetInt("LOADCHAR")+"_"+story)==0){
-			UILabel LabelName = GameObject.Find("Story_Label").GetComponent<UILabel>();			
+			UILabel storyLabel = GameObject.Find("Story_Label").GetComponent<UILabel>();			
 			// Story 0 also sets Hero.currentState to -3 and hides all windows before the text is
 			// set.
 			staticPanel(false);
@@ -529,73 +529,73 @@ public partial class calculatrice : MonoBehaviour {
 				hideWindow("all");				
 				string value =Localization.instance.Get("STORY_0");
 				value = value.Replace("%%%PLAYERNAME%%%",PlayerName);
-				LabelName.text = value;
+				storyLabel.text = value;
 			}
 			else if(story==1) {
-				LabelName.text = Localization.instance.Get("STORY_1");
+				storyLabel.text = Localization.instance.Get("STORY_1");
 			}
 			else if(story==2) {
-				LabelName.text = Localization.instance.Get("STORY_2");
+				storyLabel.text = Localization.instance.Get("STORY_2");
 			}
 			else if(story==3) {
 				string value =Localization.instance.Get("STORY_3");
 				value = value.Replace("%%%PLAYERNAME%%%",PlayerName);
-				LabelName.text = value;
+				storyLabel.text = value;
 			}
 			else if(story==4) {
-				LabelName.text = Localization.instance.Get("STORY_4");
+				storyLabel.text = Localization.instance.Get("STORY_4");
 			}
 			else if(story==5) {
-				LabelName.text = Localization.instance.Get("STORY_5");
+				storyLabel.text = Localization.instance.Get("STORY_5");
 			}
 			else if(story==6) {
-				LabelName.text = Localization.instance.Get("STORY_6");
+				storyLabel.text = Localization.instance.Get("STORY_6");
 			}
 			else if(story==7) {
-				LabelName.text = Localization.instance.Get("STORY_7");
+				storyLabel.text = Localization.instance.Get("STORY_7");
 			}
 			else if(story==8) {
 				string value =Localization.instance.Get("STORY_8");
 				value = value.Replace("%%%PLAYERNAME%%%",PlayerName);
-				LabelName.text = value;
+				storyLabel.text = value;
 			}
 			else if(story==9) {
-				LabelName.text = Localization.instance.Get("STORY_9");
+				storyLabel.text = Localization.instance.Get("STORY_9");
 			}
 			else if(story==10) {
-				LabelName.text = Localization.instance.Get("STORY_10");
+				storyLabel.text = Localization.instance.Get("STORY_10");
 			}
 			else if(story==11) {
-				LabelName.text = Localization.instance.Get("STORY_11");
+				storyLabel.text = Localization.instance.Get("STORY_11");
 			}
 			else if(story==12) {
-				LabelName.text = Localization.instance.Get("STORY_12");
+				storyLabel.text = Localization.instance.Get("STORY_12");
 			}
 			else if(story==13) {
 				string value =Localization.instance.Get("STORY_13");
 				value = value.Replace("%%%PLAYERNAME%%%",PlayerName);
-				LabelName.text = value;
+				storyLabel.text = value;
 				// Unlike 14..17, story 13 assumes "cameramonster" exists and fails if it is
 				// absent.
 				GameObject.Find("cameramonster").GetComponent<Camera>().enabled = true;
 				GameObject.Find("CAMERA_MAIN").GetComponent<Camera>().enabled = false;
 			}
 			else if(story==14) {
-				LabelName.text = Localization.instance.Get("STORY_14");
+				storyLabel.text = Localization.instance.Get("STORY_14");
 				if(GameObject.Find("cameramonster")){
 					GameObject.Find("cameramonster").GetComponent<Camera>().enabled = true;
 					GameObject.Find("CAMERA_MAIN").GetComponent<Camera>().enabled = false;
 				}
 			}
 			else if(story==15) {
-				LabelName.text = Localization.instance.Get("STORY_15");
+				storyLabel.text = Localization.instance.Get("STORY_15");
 				if(GameObject.Find("cameramonster")){
 					GameObject.Find("cameramonster").GetComponent<Camera>().enabled = true;
 					GameObject.Find("CAMERA_MAIN").GetComponent<Camera>().enabled = false;
 				}
 			}
 			else if(story==16) {
-				LabelName.text = Localization.instance.Get("STORY_16");
+				storyLabel.text = Localization.instance.Get("STORY_16");
 				if(GameObject.Find("cameramonster")){
 					GameObject.Find("cameramonster").GetComponent<Camera>().enabled = true;
 					GameObject.Find("CAMERA_MAIN").GetComponent<Camera>().enabled = false;
@@ -613,7 +613,7 @@ public partial class calculatrice : MonoBehaviour {
 				}
 				string value =Localization.instance.Get("STORY_17");
 				value = value.Replace("%%%NEWMODE%%%",dif);
-				LabelName.text = value;
+				storyLabel.text = value;
 				if(GameObject.Find("cameramonster")){
 					GameObject.Find("cameramonster").GetComponent<Camera>().enabled = true;
 					GameObject.Find("CAMERA_MAIN").GetComponent<Camera>().enabled = false;

@@ -375,18 +375,13 @@ public partial class calculatrice : MonoBehaviour
 		//refresh panel a chaque retour d'action
 		refreshPanels();
 		
-		GameObject target;
-		
 		if (retour != -1)
 		{
-			target = UIInventory;
-			target.transform.localPosition = new Vector3(569.0f, 6.3f, 0.0f);
-			target = UIMerchant;
-			target.transform.localPosition = new Vector3(-170.0f, 6.3f, 0.0f);
+			UIInventory.transform.localPosition = new Vector3(569.0f, 6.3f, 0.0f);
+			UIMerchant.transform.localPosition = new Vector3(-170.0f, 6.3f, 0.0f);
 		}
 		
-		target = UIConfirmBox;
-		target.transform.localPosition = new Vector3(-3000.0f, 0.0f, 0.0f);
+		UIConfirmBox.transform.localPosition = new Vector3(-3000.0f, 0.0f, 0.0f);
 	}
 	
 	public void GoldItemPack(int nombre)
@@ -443,9 +438,7 @@ public partial class calculatrice : MonoBehaviour
 					myitem.GetComponent<itemStuff> ().Init();
 					myitem.GetComponent<UIDragObject>().enabled = true;
 					
-			string theIp = myitem.GetComponent<itemStuff>().stuffName;
-				
-			return theIp;
+			return myitem.GetComponent<itemStuff>().stuffName;
 		}
 	
 		
@@ -531,11 +524,11 @@ public partial class calculatrice : MonoBehaviour
 	
 	private void ActiveUIDrags(GameObject target)
 	{
-		UIDragObject[] _ui = target.GetComponentsInChildren<UIDragObject>();
+		UIDragObject[] drags = target.GetComponentsInChildren<UIDragObject>();
 		
-		foreach (UIDragObject _drag in _ui)
+		foreach (UIDragObject drag in drags)
 		{
-			_drag.enabled = true;
+			drag.enabled = true;
 		}
 	}
 	

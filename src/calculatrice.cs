@@ -316,9 +316,9 @@ public partial class calculatrice : MonoBehaviour {
 		
 		GameObject myGo = GameObject.Find(SigneToHide) ;
 		
-		UISprite[] tmpArray = myGo.GetComponentsInChildren<UISprite>();
+		UISprite[] sprites = myGo.GetComponentsInChildren<UISprite>();
 		
-	    foreach(UISprite item in tmpArray)
+	    foreach(UISprite item in sprites)
 	    {
 			item.enabled = false ;
 	    }
@@ -328,15 +328,15 @@ public partial class calculatrice : MonoBehaviour {
 	}
 	
 	
-	void showSigne (string SigneToHide){
+	void showSigne (string SigneToShow){
 		
 		staticPanel(false);
 		
-		GameObject myGo = GameObject.Find(SigneToHide) ;
+		GameObject myGo = GameObject.Find(SigneToShow) ;
 		
-		UISprite[] tmpArray = myGo.GetComponentsInChildren<UISprite>();
+		UISprite[] sprites = myGo.GetComponentsInChildren<UISprite>();
 		
-	    foreach(UISprite item in tmpArray)
+	    foreach(UISprite item in sprites)
 	    {
 			item.enabled = true ;
 	    }
@@ -507,9 +507,9 @@ public partial class calculatrice : MonoBehaviour {
 			if(this.CurrentPlayerHP < this.PlayerHP){
 				// Integer division, so VIT 44 gives 2 HP per tick and VIT 14 or less gives 0,
 				// raised to the minimum of 1. Ticks run every two seconds.
-				int bonusMagique = (int)Mathf.Floor(PlayerVIT / 15) ;
-				if(bonusMagique < 1)bonusMagique = 1 ;
-				this.CurrentPlayerHP+= bonusMagique ;
+				int regenValue = (int)Mathf.Floor(PlayerVIT / 15) ;
+				if(regenValue < 1)regenValue = 1 ;
+				this.CurrentPlayerHP+= regenValue ;
 			}
 			// The clamp runs even without regeneration, so HP above the maximum, for example after
 			// the maximum drops, is cut back on the next tick.
@@ -517,9 +517,9 @@ public partial class calculatrice : MonoBehaviour {
 				this.CurrentPlayerHP = this.PlayerHP ;
 			}
 			if(this.CurrentPlayerMP < this.PlayerMP){
-				int bonusMagique = (int)Mathf.Floor(PlayerINT / 15) ;
-				if(bonusMagique < 1)bonusMagique = 1 ;
-				this.CurrentPlayerMP+= bonusMagique ;
+				int regenValue = (int)Mathf.Floor(PlayerINT / 15) ;
+				if(regenValue < 1)regenValue = 1 ;
+				this.CurrentPlayerMP+= regenValue ;
 			}
 			if(this.CurrentPlayerMP > this.PlayerMP){
 				this.CurrentPlayerMP = this.PlayerMP ;
@@ -582,7 +582,7 @@ public partial class calculatrice : MonoBehaviour {
 			else{
 				// The bar length is proportional to the pool and kept in 1..300. For example, 30
 				// of 120 MP gives 75. A full pool skips the division and always draws 300.
-				scaleBarreSize = 300/(float)this.PlayerMP * (float)this.CurrentPlayerMP;
+				scaleBarreSize = 300/(float)this.PlayerMP * this.CurrentPlayerMP;
 				if(scaleBarreSize > 300)scaleBarreSize = 300 ;
 			}
 			if(scaleBarreSize <1 )scaleBarreSize = 1 ;
@@ -597,7 +597,7 @@ public partial class calculatrice : MonoBehaviour {
 			if(this.CurrentPlayerHP == this.PlayerHP)
 				scaleBarreSize = 300;
 			else{
-				scaleBarreSize = 300/(float)this.PlayerHP * (float)this.CurrentPlayerHP;
+				scaleBarreSize = 300/(float)this.PlayerHP * this.CurrentPlayerHP;
 				if(scaleBarreSize > 300)scaleBarreSize = 300 ;
 			}
 			if(scaleBarreSize <1 )scaleBarreSize = 1 ;
@@ -613,7 +613,7 @@ public partial class calculatrice : MonoBehaviour {
 			if(this.CurrentPlayerMP == this.PlayerMP)
 				scaleBarreSize = 300;
 			else{
-				scaleBarreSize = 300/(float)this.PlayerMP * (float)this.CurrentPlayerMP;
+				scaleBarreSize = 300/(float)this.PlayerMP * this.CurrentPlayerMP;
 				if(scaleBarreSize > 300)scaleBarreSize = 300 ;
 			}
 			if(scaleBarreSize <1 )scaleBarreSize = 1 ;
@@ -633,7 +633,7 @@ public partial class calculatrice : MonoBehaviour {
 			if(this.CurrentPlayerHP == this.PlayerHP)
 				scaleBarreSize = 300;
 			else{
-				scaleBarreSize = 300/(float)this.PlayerHP * (float)this.CurrentPlayerHP;
+				scaleBarreSize = 300/(float)this.PlayerHP * this.CurrentPlayerHP;
 				if(scaleBarreSize > 300)scaleBarreSize = 300 ;
 			}
 			if(scaleBarreSize <1 )scaleBarreSize = 1 ;
@@ -750,7 +750,7 @@ public partial class calculatrice : MonoBehaviour {
 	void loadStuffList(string list, GameObject[] items){
 		for(int i = 0 ; i < items.Length ; i++){
 			if(PlayerPrefs.HasKey(stuffKey(list,i))){
-				string[] v = PlayerPrefs.GetString(stuffKey(list,i)).Split(new char[]{';'}, 20);
+				string[] fields = PlayerPrefs.GetString(stuffKey(list,i)).Split(new char[]{';'}, 20);
 				
 				GameObject container = Instantiate(dummy) as GameObject;
 				container.transform.parent = GameObject.Find("UITemp").transform;
@@ -758,27 +758,27 @@ public partial class calculatrice : MonoBehaviour {
 				if (panelCleaner) {Destroy(panelCleaner);}
 				
 				itemStuff STUFF = container.GetComponent<itemStuff>();
-				STUFF.LEVEL = int.Parse(v[0]);
-				STUFF.family = int.Parse(v[1]);
-				STUFF.type = int.Parse(v[2]);
-				STUFF.quality = int.Parse(v[3]);
-				STUFF.stuffEquipable = int.Parse(v[4]);
-				STUFF.DMGMin = int.Parse(v[5]);
-				STUFF.DMGMax = int.Parse(v[6]);
-				STUFF.STR = int.Parse(v[7]);
-				STUFF.DEX = int.Parse(v[8]);
-				STUFF.INT = int.Parse(v[9]);
-				STUFF.VIT = int.Parse(v[10]);
-				STUFF.RESIST = int.Parse(v[11]);
-				STUFF.HP = int.Parse(v[12]);
-				STUFF.MP = int.Parse(v[13]);
-				STUFF.ARMOR = int.Parse(v[14]);
-				STUFF.PRICE = int.Parse(v[15]);
-				STUFF.sellPrice = int.Parse(v[16]);
-				if(int.Parse(v[17]) > -1) STUFF.Visual = Representations[int.Parse(v[17])];
-				container.transform.Find("Background").GetComponent<UISprite>().spriteName = v[18];
-				container.transform.Find("Background").transform.localScale = new Vector3(70,70,0);
-				STUFF.stuffName = v[19];
+				STUFF.LEVEL = int.Parse(fields[0]);
+				STUFF.family = int.Parse(fields[1]);
+				STUFF.type = int.Parse(fields[2]);
+				STUFF.quality = int.Parse(fields[3]);
+				STUFF.stuffEquipable = int.Parse(fields[4]);
+				STUFF.DMGMin = int.Parse(fields[5]);
+				STUFF.DMGMax = int.Parse(fields[6]);
+				STUFF.STR = int.Parse(fields[7]);
+				STUFF.DEX = int.Parse(fields[8]);
+				STUFF.INT = int.Parse(fields[9]);
+				STUFF.VIT = int.Parse(fields[10]);
+				STUFF.RESIST = int.Parse(fields[11]);
+				STUFF.HP = int.Parse(fields[12]);
+				STUFF.MP = int.Parse(fields[13]);
+				STUFF.ARMOR = int.Parse(fields[14]);
+				STUFF.PRICE = int.Parse(fields[15]);
+				STUFF.sellPrice = int.Parse(fields[16]);
+				if(int.Parse(fields[17]) > -1) STUFF.Visual = Representations[int.Parse(fields[17])];
+				container.transform.Find("Background").GetComponent<UISprite>().spriteName = fields[18];
+				container.transform.Find("Background").localScale = new Vector3(70,70,0);
+				STUFF.stuffName = fields[19];
 				
 				if(list == "STUFF") STUFF.stuffPosition = i;
 				else if(list == "INV") STUFF.invPosition = i;
