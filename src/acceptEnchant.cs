@@ -26,19 +26,19 @@ public class acceptEnchant : MonoBehaviour {
 		itemStuff stuffToModify = itemToEnchant.GetComponent<itemStuff>();
 		//Calcul du niveau maximal
 		int i;
-		int nb;
-		int max = 0;
+		int levelChange;
+		int levelsGained = 0;
 		// Tries each count from 1 up to the request and stops at the first one whose gain lands
 		// exactly on level 40, lowering the price to that count.
 		for (i=1; i < (nombre+1); i++) {
 			// Example: LEVEL 10, quality 0, 6 gems gives ceil(6*0.75*1) = 5, then ceil(5/1.5) = 4
 			// levels.
-			nb = (int)Mathf.Ceil(i*(1f-stuffToModify.LEVEL/40f)*(1f-stuffToModify.quality/4f));
+			levelChange = (int)Mathf.Ceil(i*(1f-stuffToModify.LEVEL/40f)*(1f-stuffToModify.quality/4f));
 			// The gain is never below one level, even at zero gems.
-			if (nb < 1) nb = 1;
-			max = (int)Mathf.Ceil(nb/1.5f);
-			print(i+" levelchange : "+max+" level : "+stuffToModify.LEVEL);
-			if (stuffToModify.LEVEL+max == 40) {
+			if (levelChange < 1) levelChange = 1;
+			levelsGained = (int)Mathf.Ceil(levelChange/1.5f);
+			print(i+" levelchange : "+levelsGained+" level : "+stuffToModify.LEVEL);
+			if (stuffToModify.LEVEL+levelsGained == 40) {
 				nombreEnchant = i;
 				break;
 			}
@@ -98,12 +98,12 @@ public class acceptEnchant : MonoBehaviour {
 		if (stuffToModify.quality == 1) mystatvalue = 1.4f;
 		if (stuffToModify.quality == 2) mystatvalue = 1.6f;
 
-		int xx = (int)Mathf.Ceil(levelChange/1.5f);
-		stuffToModify.LEVEL = stuffToModify.LEVEL+xx;
-		// Caps at 40 and shrinks xx to the levels actually gained, so the stats below grow by the
-		// capped amount. Example: 38 + 4 becomes 40 with xx = 2.
+		int levelsGained = (int)Mathf.Ceil(levelChange/1.5f);
+		stuffToModify.LEVEL = stuffToModify.LEVEL+levelsGained;
+		// Caps at 40 and shrinks levelsGained to the levels actually gained, so the stats below grow
+		// by the capped amount. Example: 38 + 4 becomes 40 with levelsGained = 2.
 		if (stuffToModify.LEVEL > 40) {
-			xx = 40-(stuffToModify.LEVEL-xx);
+			levelsGained = 40-(stuffToModify.LEVEL-levelsGained);
 			stuffToModify.LEVEL = 40;
 		}
 		// Weapon damage is recalculated from the new level. The other stats are incremented
@@ -113,16 +113,16 @@ public class acceptEnchant : MonoBehaviour {
 			stuffToModify.DMGMax = myCalc.getWeaponMaxDamage(stuffToModify.LEVEL,stuffToModify.quality,stuffToModify.family);
 		}
 
-		// Only stats the item already has grow. With xx 4 and quality 1: STR +ceil(5.6) = 6, ARMOR
-		// +ceil(6.72) = 7, HP +ceil(22.4) = 23.
-		if (stuffToModify.STR > 0) stuffToModify.STR += (int)Mathf.Ceil(xx*mystatvalue);
-		if (stuffToModify.DEX > 0) stuffToModify.DEX += (int)Mathf.Ceil(xx*mystatvalue);
-		if (stuffToModify.INT > 0) stuffToModify.INT += (int)Mathf.Ceil(xx*mystatvalue);
-		if (stuffToModify.VIT > 0) stuffToModify.VIT += (int)Mathf.Ceil(xx*mystatvalue);
-		if (stuffToModify.ARMOR > 0) stuffToModify.ARMOR += (int)Mathf.Ceil(xx*mystatvalue*1.2f);
-		if (stuffToModify.RESIST > 0) stuffToModify.RESIST += (int)Mathf.Ceil(xx*mystatvalue*1.2f);
-		if (stuffToModify.HP > 0) stuffToModify.HP += (int)Mathf.Ceil(xx*mystatvalue*4f);
-		if (stuffToModify.MP > 0) stuffToModify.MP += (int)Mathf.Ceil(xx*mystatvalue*4f);
+		// Only stats the item already has grow. With levelsGained 4 and quality 1: STR +ceil(5.6) = 6,
+		// ARMOR +ceil(6.72) = 7, HP +ceil(22.4) = 23.
+		if (stuffToModify.STR > 0) stuffToModify.STR += (int)Mathf.Ceil(levelsGained*mystatvalue);
+		if (stuffToModify.DEX > 0) stuffToModify.DEX += (int)Mathf.Ceil(levelsGained*mystatvalue);
+		if (stuffToModify.INT > 0) stuffToModify.INT += (int)Mathf.Ceil(levelsGained*mystatvalue);
+		if (stuffToModify.VIT > 0) stuffToModify.VIT += (int)Mathf.Ceil(levelsGained*mystatvalue);
+		if (stuffToModify.ARMOR > 0) stuffToModify.ARMOR += (int)Mathf.Ceil(levelsGained*mystatvalue*1.2f);
+		if (stuffToModify.RESIST > 0) stuffToModify.RESIST += (int)Mathf.Ceil(levelsGained*mystatvalue*1.2f);
+		if (stuffToModify.HP > 0) stuffToModify.HP += (int)Mathf.Ceil(levelsGained*mystatvalue*4f);
+		if (stuffToModify.MP > 0) stuffToModify.MP += (int)Mathf.Ceil(levelsGained*mystatvalue*4f);
 
 
 		GameObject.Find("FALSE_UPGRADE").GetComponent<UISprite>().enabled = false;
@@ -151,7 +151,7 @@ public class acceptEnchant : MonoBehaviour {
 		int levelChange = (int)Mathf.Ceil(nombre*(1f-stuff.LEVEL/40f)*(1f-stuff.quality/4f));
 		if (levelChange < 1) levelChange = 1;
 
-		int xx = (int)Mathf.Ceil(levelChange/1.5f);
+		int levelsGained = (int)Mathf.Ceil(levelChange/1.5f);
 		
 		float mystatvalue = 1.2f;
 		if (stuff.quality == 1) mystatvalue = 1.4f;
@@ -167,29 +167,29 @@ public class acceptEnchant : MonoBehaviour {
 		if ((stuff.family < 20) || (stuff.family > 30 && stuff.family <200)) {
 			if (stuff.family > 100) toShow += "[FFD700]"+Localization.instance.Get("GAME_REQUIRED_LEVEL")+" ";
 			else toShow += "[FFD700]"+Localization.instance.Get("GAME_ACTUAL_LEVEL")+" ";
-			if (stuff.LEVEL+xx <= myCalc.PlayerLevel) toShow += "[4169E1]";
+			if (stuff.LEVEL+levelsGained <= myCalc.PlayerLevel) toShow += "[4169E1]";
 			else toShow += "[FF0000]";
-			toShow += stuff.LEVEL+xx+"\r\n";
+			toShow += stuff.LEVEL+levelsGained+"\r\n";
 		}
 		
-		if (stuff.DMGMin > 0) toShow += "[FFFFFF]"+Localization.instance.Get("GAME_DMG")+" [FFD700]"+myCalc.getWeaponMinDamage(stuff.LEVEL+xx,stuff.quality,stuff.family)+"-"+myCalc.getWeaponMaxDamage(stuff.LEVEL+xx,stuff.quality,stuff.family)+"\r\n";
+		if (stuff.DMGMin > 0) toShow += "[FFFFFF]"+Localization.instance.Get("GAME_DMG")+" [FFD700]"+myCalc.getWeaponMinDamage(stuff.LEVEL+levelsGained,stuff.quality,stuff.family)+"-"+myCalc.getWeaponMaxDamage(stuff.LEVEL+levelsGained,stuff.quality,stuff.family)+"\r\n";
 		// Stats above 10 are shown in gold, 1 to 10 in blue, and zero stats are left out.
-		if (stuff.STR > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_STR")+" [FFD700]"+(stuff.STR+(int)Mathf.Ceil(xx*mystatvalue))+"\r\n";
-		else if (stuff.STR > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_STR")+" [4169E1]"+(stuff.STR+(int)Mathf.Ceil(xx*mystatvalue))+"\r\n";
-		if (stuff.DEX > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_DEX")+" [FFD700]"+(stuff.DEX+(int)Mathf.Ceil(xx*mystatvalue))+"\r\n";
-		else if (stuff.DEX > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_DEX")+" [4169E1]"+(stuff.DEX+(int)Mathf.Ceil(xx*mystatvalue))+"\r\n";
-		if (stuff.INT > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_INT")+" [FFD700]"+(stuff.INT+(int)Mathf.Ceil(xx*mystatvalue))+"\r\n";
-		else if (stuff.INT > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_INT")+" [4169E1]"+(stuff.INT+(int)Mathf.Ceil(xx*mystatvalue))+"\r\n";
-		if (stuff.VIT > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_VIT")+" [FFD700]"+(stuff.VIT+(int)Mathf.Ceil(xx*mystatvalue))+"\r\n";
-		else if (stuff.VIT > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_VIT")+" [4169E1]"+(stuff.VIT+(int)Mathf.Ceil(xx*mystatvalue))+"\r\n";
-		if (stuff.ARMOR > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_ARMOR")+" [FFD700]"+(stuff.ARMOR+(int)Mathf.Ceil(xx*mystatvalue*1.2f))+"\r\n";
-		else if (stuff.ARMOR > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_ARMOR")+" [4169E1]"+(stuff.ARMOR+(int)Mathf.Ceil(xx*mystatvalue*1.2f))+"\r\n";
-		if (stuff.RESIST > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_RESIST")+" [FFD700]"+(stuff.RESIST+(int)Mathf.Ceil(xx*mystatvalue*1.2f))+"\r\n";
-		else if (stuff.RESIST > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_RESIST")+" [4169E1]"+(stuff.RESIST+(int)Mathf.Ceil(xx*mystatvalue*1.2f))+"\r\n";
-		if (stuff.HP > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_HP")+" [FFD700]"+(stuff.HP+(int)Mathf.Ceil(xx*mystatvalue*4))+"\r\n";
-		else if (stuff.HP > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_HP")+" [4169E1]"+(stuff.HP+(int)Mathf.Ceil(xx*mystatvalue*4))+"\r\n";
-		if (stuff.MP > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_MP")+" [FFD700]"+(stuff.MP+(int)Mathf.Ceil(xx*mystatvalue*4))+"\r\n";
-		else if (stuff.MP > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_MP")+" [4169E1]"+(stuff.MP+(int)Mathf.Ceil(xx*mystatvalue*4))+"\r\n";
+		if (stuff.STR > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_STR")+" [FFD700]"+(stuff.STR+(int)Mathf.Ceil(levelsGained*mystatvalue))+"\r\n";
+		else if (stuff.STR > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_STR")+" [4169E1]"+(stuff.STR+(int)Mathf.Ceil(levelsGained*mystatvalue))+"\r\n";
+		if (stuff.DEX > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_DEX")+" [FFD700]"+(stuff.DEX+(int)Mathf.Ceil(levelsGained*mystatvalue))+"\r\n";
+		else if (stuff.DEX > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_DEX")+" [4169E1]"+(stuff.DEX+(int)Mathf.Ceil(levelsGained*mystatvalue))+"\r\n";
+		if (stuff.INT > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_INT")+" [FFD700]"+(stuff.INT+(int)Mathf.Ceil(levelsGained*mystatvalue))+"\r\n";
+		else if (stuff.INT > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_INT")+" [4169E1]"+(stuff.INT+(int)Mathf.Ceil(levelsGained*mystatvalue))+"\r\n";
+		if (stuff.VIT > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_VIT")+" [FFD700]"+(stuff.VIT+(int)Mathf.Ceil(levelsGained*mystatvalue))+"\r\n";
+		else if (stuff.VIT > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_VIT")+" [4169E1]"+(stuff.VIT+(int)Mathf.Ceil(levelsGained*mystatvalue))+"\r\n";
+		if (stuff.ARMOR > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_ARMOR")+" [FFD700]"+(stuff.ARMOR+(int)Mathf.Ceil(levelsGained*mystatvalue*1.2f))+"\r\n";
+		else if (stuff.ARMOR > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_ARMOR")+" [4169E1]"+(stuff.ARMOR+(int)Mathf.Ceil(levelsGained*mystatvalue*1.2f))+"\r\n";
+		if (stuff.RESIST > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_RESIST")+" [FFD700]"+(stuff.RESIST+(int)Mathf.Ceil(levelsGained*mystatvalue*1.2f))+"\r\n";
+		else if (stuff.RESIST > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_RESIST")+" [4169E1]"+(stuff.RESIST+(int)Mathf.Ceil(levelsGained*mystatvalue*1.2f))+"\r\n";
+		if (stuff.HP > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_HP")+" [FFD700]"+(stuff.HP+(int)Mathf.Ceil(levelsGained*mystatvalue*4))+"\r\n";
+		else if (stuff.HP > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_HP")+" [4169E1]"+(stuff.HP+(int)Mathf.Ceil(levelsGained*mystatvalue*4))+"\r\n";
+		if (stuff.MP > 10) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_MP")+" [FFD700]"+(stuff.MP+(int)Mathf.Ceil(levelsGained*mystatvalue*4))+"\r\n";
+		else if (stuff.MP > 0) toShow += "[FFFFFF]"+Localization.instance.Get("STATS_MP")+" [4169E1]"+(stuff.MP+(int)Mathf.Ceil(levelsGained*mystatvalue*4))+"\r\n";
 		
 
 		GameObject.Find("UPGRADE_RESULT").GetComponent<UILabel>().text = Localization.instance.Get("NEW_ITEM")+toShow;

@@ -25,15 +25,15 @@ public class buffbarengine : MonoBehaviour {
 		resetTimer = baseReset;
 		MyCalc = GameObject.Find("Calculatrice").GetComponent<calculatrice>();
 		Hero = GameObject.Find("Hero").GetComponent<characterControl>();
-		int totem5 = PlayerPrefs.GetInt("SAVE"+PlayerPrefs.GetInt("LOADCHAR")+"_25");
+		int savedLevel = PlayerPrefs.GetInt("SAVE"+PlayerPrefs.GetInt("LOADCHAR")+"_25");
 		int i;
-		int r = 0;
-		// i runs to 38, so keys _83 to _89 are read. Key _89 counts toward r although no button
-		// matches it.
+		int knownBuffs = 0;
+		// i runs to 38, so keys _83 to _89 are read. Key _89 counts toward knownBuffs although no
+		// button matches it.
 		for (i=32; i<39; i++) {
 			int j = PlayerPrefs.GetInt("SAVE"+PlayerPrefs.GetInt("LOADCHAR")+"_"+(51+i));
 			if (j > 0) {
-				r++;
+				knownBuffs++;
 				if (i == 32) spell32.isEnabled = true;
 				if (i == 33) spell33.isEnabled = true;
 				if (i == 34) spell34.isEnabled = true;
@@ -52,7 +52,7 @@ public class buffbarengine : MonoBehaviour {
 		
 		// The tween's target is not set on this path, so it keeps its existing value. Neither this
 		// branch nor the next starts checkReset.
-		if (totem5 == 0 && !MyCalc.arena) {
+		if (savedLevel == 0 && !MyCalc.arena) {
 			resetTimer = 0;
 			tweenMovement.from = new Vector3(-550,100,0);
 			//animate the window
@@ -60,7 +60,7 @@ public class buffbarengine : MonoBehaviour {
 			tweenMovement.Reset ();
 			tweenMovement.enabled = true;
 			
-		}else if (r == 0) {
+		}else if (knownBuffs == 0) {
 			resetTimer = 0;
 			tweenMovement.from = new Vector3(-550,100,0);
 			tweenMovement.to = new Vector3(0,100,0);

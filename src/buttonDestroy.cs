@@ -50,17 +50,17 @@ public class buttonDestroy : MonoBehaviour
 				if (myItem.quality == 1) color = "[4169E1]";
 				else if (myItem.quality == 2) color = "[FFD700]";
 				else color = "[FFFFFF]";
-				string name = myItem.stuffName;
+				string itemName = myItem.stuffName;
 				// Line breaks and double spaces are collapsed so the name fits on one line of the
 				// dialog.
-				name = name.Replace("\r\n"," ");
-				name = name.Replace("\n"," ");
-				name = name.Replace("  "," ");
+				itemName = itemName.Replace("\r\n"," ");
+				itemName = itemName.Replace("\n"," ");
+				itemName = itemName.Replace("  "," ");
 				// Potions in families 22 to 24 show a localized name instead of stuffName.
-				if (myItem.family==22) name = "[FFD700]" + Localization.instance.Get("ITEM_POTIONRESPEC");
-				if (myItem.family==23) name = "[FFD700]" + Localization.instance.Get("ITEM_POTION_STUFF");
-				if (myItem.family==24) name = "[FFD700]" + Localization.instance.Get("ITEM_POTION_HOMEWRAP");
-				myCalc.showConfirmBox(1,2, gameObject, Localization.instance.Get("GAME_DROP_TITLE"), Localization.instance.Get("GAME_DROP_LABEL")+"\n"+color+name+"[FFFFFF] ?");
+				if (myItem.family==22) itemName = "[FFD700]" + Localization.instance.Get("ITEM_POTIONRESPEC");
+				if (myItem.family==23) itemName = "[FFD700]" + Localization.instance.Get("ITEM_POTION_STUFF");
+				if (myItem.family==24) itemName = "[FFD700]" + Localization.instance.Get("ITEM_POTION_HOMEWRAP");
+				myCalc.showConfirmBox(1,2, gameObject, Localization.instance.Get("GAME_DROP_TITLE"), Localization.instance.Get("GAME_DROP_LABEL")+"\n"+color+itemName+"[FFFFFF] ?");
 			}
 		}
 	}
@@ -84,9 +84,7 @@ public class buttonDestroy : MonoBehaviour
 			{
 				myGo = myCalc.Inventory[myCalc.activeItem];
 				Destroy(myGo);
-				GameObject activeSign = GameObject.Find("INVENTORY_ACTIVE");
-				UISprite SignInvSprite = activeSign.GetComponent<UISprite>();
-				SignInvSprite.enabled = false;
+				GameObject.Find("INVENTORY_ACTIVE").GetComponent<UISprite>().enabled = false;
 				myCalc.refreshPanels();
 				// Reenables the empty slot collider so the freed cell can be clicked again.
 				myGo = GameObject.Find("INV_EMPTY_"+myCalc.activeItem);
@@ -105,9 +103,7 @@ public class buttonDestroy : MonoBehaviour
 			{
 				myGo = myCalc.Stash[myCalc.activeItem];
 				Destroy(myGo);
-				GameObject activeSign = GameObject.Find("STASH_ACTIVE");
-				UISprite SignSprite = activeSign.GetComponent<UISprite>();
-				SignSprite.enabled = false;
+				GameObject.Find("STASH_ACTIVE").GetComponent<UISprite>().enabled = false;
 				myCalc.refreshPanels();
 				myGo = GameObject.Find("STASH_EMPTY_"+myCalc.activeItem);
 				Collider myCollide = myGo.GetComponent<Collider>();

@@ -24,20 +24,20 @@ public class buttonMap : MonoBehaviour {
 		}else{
 			if (Pressed) {
 				Pressed = false;
-				int order = PlayerPrefs.GetInt("mmActive");
-				if (order == 1) {
-					order = 0;
+				int minimapOff = PlayerPrefs.GetInt("mmActive");
+				if (minimapOff == 1) {
+					minimapOff = 0;
 					minimap.SetMinimapEnabled(true);
 					gameObject.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>().spriteName = "fantasy_toggle_on";
 				}else{
-					order = 1;
+					minimapOff = 1;
 					minimap.SetMinimapEnabled(false);
 					gameObject.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>().spriteName = "fantasy_toggle_off";
 				}
 				// Saved at once so the choice survives a restart. activeMap mirrors the same
 				// inverted flag.
-				PlayerPrefs.SetInt("mmActive",order);
-				myCalc.activeMap = order;
+				PlayerPrefs.SetInt("mmActive",minimapOff);
+				myCalc.activeMap = minimapOff;
 				PlayerPrefs.Save();
 			}
 		}

@@ -197,8 +197,8 @@ public class buttonMerchant : MonoBehaviour
 					
 					myCalc.PlayerGold = myCalc.PlayerGold - Item.PRICE;
 					
-					// Weapons and families 101 to 499 move into the free slot. The slot's empty
-					// placeholder loses its collider while occupied. A sale turns it back on.
+					// Families below 13 (weapons and armours) and 101 to 499 move into the free slot. The
+					// slot's empty placeholder loses its collider while occupied. A sale turns it back on.
 					if (Item.family < 13 || (Item.family > 100 && Item.family < 500)) {
 						Item.merchantPosition = 0;
 						Item.invPosition = invPos;
@@ -291,9 +291,7 @@ public class buttonMerchant : MonoBehaviour
 				// by hand below.
 				Destroy(myGo);
 				
-				GameObject myColorIcon = GameObject.Find("INVENTORY_ACTIVE");
-				UISprite currentSprite = myColorIcon.GetComponent<UISprite>();
-				currentSprite.enabled = false;
+				GameObject.Find("INVENTORY_ACTIVE").GetComponent<UISprite>().enabled = false;
 				ButtonSellButton.isEnabled = false;
 				
 				// myGo now refers to the slot's empty placeholder, whose collider was turned off

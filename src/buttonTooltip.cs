@@ -24,27 +24,25 @@ public class buttonTooltip : MonoBehaviour
 		} else {
 			if (Pressed) {
 				if (value == 1) {
-					GameObject GOBJECT = GameObject.Find ("1_HP_BACKGROUND");
-					Transform LETRANSFORM = GOBJECT.transform;
+					Transform barTransform = GameObject.Find ("1_HP_BACKGROUND").transform;
 					// Works as a toggle. A tooltip already at this bar is sent off screen to x =
 					// -3000, otherwise it is placed 57 units above the bar.
-					if (GameObject.Find ("Infobulle").transform.localPosition.x == LETRANSFORM.localPosition.x) {
+					if (GameObject.Find ("Infobulle").transform.localPosition.x == barTransform.localPosition.x) {
 						GameObject.Find ("Infobulle").transform.localPosition = new Vector3(-3000f,0f,0);
 					} else {
-						GameObject.Find ("Infobulle").transform.localPosition = new Vector3(LETRANSFORM.localPosition.x,LETRANSFORM.localPosition.y+57f,0);
+						GameObject.Find ("Infobulle").transform.localPosition = new Vector3(barTransform.localPosition.x,barTransform.localPosition.y+57f,0);
 					}
-					// Shown with a floor of 0.5. VIT 10 gives 10/30, below 0.5, so it displays
-					// 0.5/sec.
+					// Shown with a floor of 0.5. VIT / 30 is whole-number (int) division, so VIT 10
+					// gives 0 and it displays 0.5/sec.
 					float regenValue = myCalc.PlayerVIT / 30;
 					if (regenValue < 0.5f) { regenValue = 0.5f; }
 					GameObject.Find ("infobulle_label").GetComponent<UILabel>().text = "Regen HP : " + regenValue + "/sec.";
 				} else {
-					GameObject GOBJECT = GameObject.Find ("2_MP_BACKGROUND");
-					Transform LETRANSFORM = GOBJECT.transform;
-					if (GameObject.Find ("Infobulle").transform.localPosition.x == LETRANSFORM.localPosition.x) {
+					Transform barTransform = GameObject.Find ("2_MP_BACKGROUND").transform;
+					if (GameObject.Find ("Infobulle").transform.localPosition.x == barTransform.localPosition.x) {
 						GameObject.Find ("Infobulle").transform.localPosition = new Vector3(-3000f,0f,0);
 					} else {
-						GameObject.Find ("Infobulle").transform.localPosition = new Vector3(LETRANSFORM.localPosition.x,LETRANSFORM.localPosition.y+57f,0);
+						GameObject.Find ("Infobulle").transform.localPosition = new Vector3(barTransform.localPosition.x,barTransform.localPosition.y+57f,0);
 					}
 					float regenValue = myCalc.PlayerINT / 30;
 					if (regenValue < 0.5f) { regenValue = 0.5f; }

@@ -6,7 +6,7 @@ public class changeSPEPanel : MonoBehaviour
 	private Vector3 resetPosition = new Vector3(-500, 1000,0);
 	private Vector3 showPosition = new Vector3(-500, 0, 0);
 	public GameObject Panel;
-	GameObject P1, P2, P3, P4, SPECIALITY_ACTIVE, SPELL_ACTIVE, myGo;
+	GameObject elementalistPanel, meleePanel, ritualistPanel, voidMagicPanel, SPECIALITY_ACTIVE, SPELL_ACTIVE, myGo;
 	UILabel spellname;
 	int currentLevel;
 	calculatrice myCalc;
@@ -22,10 +22,10 @@ public class changeSPEPanel : MonoBehaviour
 	
 	void Start() { 
 		myCalc = GameObject.Find("Calculatrice").GetComponent<calculatrice>();
-		P1 = GameObject.Find("Panel_ELEMENTALIST");
-		P2 = GameObject.Find("Panel_MELEE");
-		P3 = GameObject.Find("Panel_RITUALIST");
-		P4 = GameObject.Find("Panel_VOIDMAGIC");
+		elementalistPanel = GameObject.Find("Panel_ELEMENTALIST");
+		meleePanel = GameObject.Find("Panel_MELEE");
+		ritualistPanel = GameObject.Find("Panel_RITUALIST");
+		voidMagicPanel = GameObject.Find("Panel_VOIDMAGIC");
 		SPECIALITY_ACTIVE = GameObject.Find("SPECIALITY_ACTIVE");
 		SPELL_ACTIVE = GameObject.Find("SPELL_ACTIVE");
 		spellname = GameObject.Find("SPELL_NAME").GetComponent<UILabel>();
@@ -37,10 +37,10 @@ public class changeSPEPanel : MonoBehaviour
 
 			// All four panels go off-screen before the chosen one is shown; Panel is one of them,
 			// so moving it last is what keeps it visible.
-			P1.transform.localPosition = resetPosition;
-			P2.transform.localPosition = resetPosition;
-			P3.transform.localPosition = resetPosition;
-			P4.transform.localPosition = resetPosition;
+			elementalistPanel.transform.localPosition = resetPosition;
+			meleePanel.transform.localPosition = resetPosition;
+			ritualistPanel.transform.localPosition = resetPosition;
+			voidMagicPanel.transform.localPosition = resetPosition;
 			Panel.transform.localPosition = showPosition;
 			SPELL_ACTIVE.transform.localPosition = originalSpellLocation;
 			// The active-specialization marker is placed at this button's own local position.
@@ -82,15 +82,15 @@ public class changeSPEPanel : MonoBehaviour
 			UILabel myLab = myGo.GetComponent<UILabel>();
 			myLab.text = ""+currentLevel;
 			myGo = myGo.transform.parent.gameObject;
-			UIDragObject MyUDO = myGo.GetComponent<UIDragObject>();
+			UIDragObject dragable = myGo.GetComponent<UIDragObject>();
 			// Slot 11 is excluded from the learned check, so its drag state is never changed here
 			// and stays as set elsewhere.
 			if (i!=11){	
 				// A skill below level 1 is unlearned, so its drag is turned off.
 				if (currentLevel < 1){
-					MyUDO.enabled=false;
+					dragable.enabled=false;
 				} else {
-					MyUDO.enabled=true;
+					dragable.enabled=true;
 				}
 			}
 		}	
@@ -109,11 +109,11 @@ public class changeSPEPanel : MonoBehaviour
 			UILabel myLab = myGo.GetComponent<UILabel>();
 			myLab.text = ""+currentLevel;
 			myGo = myGo.transform.parent.gameObject;
-			UIDragObject MyUDO = myGo.GetComponent<UIDragObject>();
+			UIDragObject dragable = myGo.GetComponent<UIDragObject>();
 			if (currentLevel < 1){
-					MyUDO.enabled=false;
+					dragable.enabled=false;
 			} else {
-					MyUDO.enabled=true;
+					dragable.enabled=true;
 			}
 		}
 	}
@@ -131,11 +131,11 @@ public class changeSPEPanel : MonoBehaviour
 			UILabel myLab = myGo.GetComponent<UILabel>();
 			myLab.text = ""+currentLevel;
 			myGo = myGo.transform.parent.gameObject;
-			UIDragObject MyUDO = myGo.GetComponent<UIDragObject>();
+			UIDragObject dragable = myGo.GetComponent<UIDragObject>();
 			if (currentLevel < 1){
-				MyUDO.enabled=false;
+				dragable.enabled=false;
 			} else {
-				MyUDO.enabled=true;
+				dragable.enabled=true;
 			}
 		}
 	}
@@ -153,11 +153,11 @@ public class changeSPEPanel : MonoBehaviour
 			UILabel myLab = myGo.GetComponent<UILabel>();
 			myLab.text = ""+currentLevel;
 			myGo = myGo.transform.parent.gameObject;
-			UIDragObject MyUDO = myGo.GetComponent<UIDragObject>();
+			UIDragObject dragable = myGo.GetComponent<UIDragObject>();
 			if (currentLevel < 1){
-				MyUDO.enabled=false;
+				dragable.enabled=false;
 			} else {
-				MyUDO.enabled=true;
+				dragable.enabled=true;
 			}
 		}
 	}

@@ -57,7 +57,7 @@ public class openInventory : MonoBehaviour
 				GameObject.Find("MP_Current").GetComponent<UISprite>().enabled = false;
 				myCalc.showWindow("skills");
 				// Runs after showWindow so the spellbook labels it looks up by name can be found.
-				initMelee();
+				initSpells();
 			}
 			
 			if (target.name == "UIInventory"){
@@ -79,7 +79,7 @@ public class openInventory : MonoBehaviour
 	}
 	
 	
-	void initMelee(){
+	void initSpells(){
 		
 		UILabel spellLeanarble = GameObject.Find("SpellsLeanarble").GetComponent<UILabel>();
 		spellLeanarble.text = Localization.instance.Get("GAME_LEARNABLESPELLS") + " ";

@@ -23,7 +23,7 @@ public class releaseSpell : MonoBehaviour
 	private bool pressed = false;
 
 	private UIWidget ThisSprite;
-	private UIDragObject thisCol;
+	private UIDragObject dragObject;
 
 	void Start()
 	{
@@ -38,7 +38,7 @@ public class releaseSpell : MonoBehaviour
 		BOXBG3 = GameObject.Find("BOXBG3");
 		ThisSprite = gameObject.transform.Find("Background").gameObject.GetComponent<UIWidget>();
         ThisSprite.depth = 5;
-		thisCol = gameObject.GetComponent<UIDragObject>();
+		dragObject = gameObject.GetComponent<UIDragObject>();
     }
 
 	//---------------- glisser -------------//
@@ -54,7 +54,7 @@ public class releaseSpell : MonoBehaviour
 			BOXBG3.collider.enabled = true;
 			isDragged = true;
 			// Depth 45 draws the dragged sprite above the other widgets. Drop sets it back to 5.
-			if (thisCol.enabled)	
+			if (dragObject.enabled)	
 				ThisSprite.depth = 45;
 
 		}
@@ -70,7 +70,7 @@ public class releaseSpell : MonoBehaviour
 		DragDropContainer container = col != null ? col.gameObject.GetComponent<DragDropContainer>() : null;
 		ThisSprite.depth = 5;
 
-        // A spell can only be equipped while its count in PlayerSpells is above zero.
+        // A spell can only be equipped while its level in PlayerSpells is above zero.
         if (container != null && myCalc.PlayerSpells[spellNum] > 0) {
         
            	// A spell already in any slot is refused, so one spell never fills two slots.
@@ -79,7 +79,7 @@ public class releaseSpell : MonoBehaviour
 			{
 				GameObject ButtonClone;
 				ButtonClone = (GameObject)Instantiate(Button, new Vector3(col.transform.position.x, col.transform.position.y, col.transform.position.z), Quaternion.Euler(0, 0, 0));
-				ButtonClone.transform.parent = col.transform.parent.transform;
+				ButtonClone.transform.parent = col.transform.parent;
 				ButtonClone.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
 				ButtonClone.transform.localRotation = col.transform.localRotation;
 			
