@@ -49,22 +49,22 @@ public class animationPlay : MonoBehaviour
 			return;
 		}
 		// Values run 0 to 99: 5% hit, 10% each attack, 75% stay idle.
-		int ra = Random.Range(0,100);
+		int roll = Random.Range(0,100);
 		
 		if(charAnimator==null){
-			if(ra<5){
+			if(roll<5){
 				animation.CrossFade("gethit",0.2f);
-			}else if(ra<15){
+			}else if(roll<15){
 				animation.CrossFade("attack",0.2f);
-			}else if(ra<25){
+			}else if(roll<25){
 				animation.CrossFade("attack2",0.2f);
 			}
 		}else{
-			if(ra<5){
+			if(roll<5){
 				charAnimator.SetFloat("hit",1);
-			}else if(ra<15){
+			}else if(roll<15){
 				charAnimator.SetFloat("attack",1);
-			}else if(ra<25){
+			}else if(roll<25){
 				charAnimator.SetFloat("attack",2);
 			}
 			// Parameters are zeroed after half a second so the controller can return to idle.

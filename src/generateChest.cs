@@ -13,36 +13,36 @@ public class generateChest : MonoBehaviour {
 		// Save slot value "_25" adds to a 0..100 roll, raising spawn odds and chest tier.
 		float randomIt = Random.value*100 + PlayerPrefs.GetInt("SAVE"+PlayerPrefs.GetInt("LOADCHAR")+"_25");
 
-		int actualReste;
+		int chestIndex;
 		GameObject objetInstancie;
 		if(isBibliotheque){
-			actualReste = 0;
+			chestIndex = 0;
 			// Roughly even odds when the save value is zero; only Chests[0] is used here.
 			if(randomIt > 50){
-				objetInstancie = Instantiate(Chests[actualReste]) as GameObject;
+				objetInstancie = Instantiate(Chests[chestIndex]) as GameObject;
 				objetInstancie.transform.localRotation = transform.localRotation;
 				objetInstancie.transform.position = transform.position;
-				objetInstancie.name = Chests[actualReste].name;
+				objetInstancie.name = Chests[chestIndex].name;
 				objetInstancie.GetComponent<chestLoot>().myCalc = myCalc;
 			}
 		}else{
 			// Tiers above 85 are reachable only when the spawn check passes, so tier 1 covers
 			// rolls 50..85.
 			if(randomIt > 99){
-				actualReste = 4;
+				chestIndex = 4;
 			}else if(randomIt > 95){
-				actualReste = 3;
+				chestIndex = 3;
 			}else if(randomIt > 85){
-				actualReste = 2;
+				chestIndex = 2;
 			}else{
-				actualReste = 1;
+				chestIndex = 1;
 			}
 
 			if(randomIt > 50){
-				objetInstancie = Instantiate(Chests[actualReste]) as GameObject;
+				objetInstancie = Instantiate(Chests[chestIndex]) as GameObject;
 				objetInstancie.transform.localRotation = transform.localRotation;
 				objetInstancie.transform.position = transform.position;
-				objetInstancie.name = Chests[actualReste].name;
+				objetInstancie.name = Chests[chestIndex].name;
 				objetInstancie.GetComponent<chestLoot>().myCalc = myCalc;
 			}
 		}

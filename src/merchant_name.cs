@@ -5,18 +5,18 @@ using UnityEngine;
 /// </summary>
 public class merchant_name : MonoBehaviour {
 	public GameObject HUDprefab;
-	private GameObject hudPrefab;
+	private GameObject hud;
 	HUDText mText;
 	public string merchantName = "";
 	public string GOidentifier = "";
 	public Transform target;
 
 	private void Start () {
-		hudPrefab = NGUITools.AddChild(HUDRoot.go,HUDprefab);
-		hudPrefab.GetComponent<UIFollowTarget>().target = target;
-		hudPrefab.gameObject.name = GOidentifier;
+		hud = NGUITools.AddChild(HUDRoot.go,HUDprefab);
+		hud.GetComponent<UIFollowTarget>().target = target;
+		hud.name = GOidentifier;
 
-		mText = hudPrefab.GetComponentInChildren<HUDText>();
+		mText = hud.GetComponentInChildren<HUDText>();
 		mText.Add(Localization.instance.Get(this.merchantName),Color.yellow,0f);
 
 		createHUD();
@@ -26,13 +26,13 @@ public class merchant_name : MonoBehaviour {
 	/// Blanks every child label rather than destroying them, so createHUD can refill them.
 	/// </summary>
 	public void destroyHUD () {
-		foreach (Transform field in hudPrefab.transform) {
+		foreach (Transform field in hud.transform) {
 			field.gameObject.GetComponent<UILabel>().text = "";
 		}
 	}
 	public void createHUD () {
 		// Assumes every direct child of the HUD object has a UILabel.
-		foreach (Transform field in hudPrefab.transform) {
+		foreach (Transform field in hud.transform) {
 			field.gameObject.GetComponent<UILabel>().text = Localization.instance.Get(this.merchantName);
 		}
 	}

@@ -24,7 +24,7 @@ public class potiongenerator : MonoBehaviour {
         }
 
         if (alea < 50) {
-            GameObject instance = Instantiate(Resources.Load("Loots/lootPotionHP") as GameObject) as GameObject;
+            GameObject instance = Instantiate(Resources.Load("Loots/lootPotionHP")) as GameObject;
             instance.name = "lootPotionHP";
             instance.transform.position = transform.position;
             lootDrop instanceLoot = instance.GetComponent <lootDrop>();
@@ -35,7 +35,7 @@ public class potiongenerator : MonoBehaviour {
             instanceLoot.Init();
         }
         else {
-            GameObject instance = Instantiate(Resources.Load("Loots/lootPotionMana") as GameObject) as GameObject;
+            GameObject instance = Instantiate(Resources.Load("Loots/lootPotionMana")) as GameObject;
             instance.name = "lootPotionMana";
             instance.transform.position = transform.position;
             lootDrop instanceLoot = instance.GetComponent <lootDrop>();

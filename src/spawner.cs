@@ -256,9 +256,9 @@ public class spawner : MonoBehaviour {
         }
 
         for (int i = 0; i < toSpawn; i++) {
-            int alea = Random.Range(0, arrayToSpawn.Length);
+            int prefabIndex = Random.Range(0, arrayToSpawn.Length);
 
-            Monster = Instantiate(arrayToSpawn[alea]) as GameObject;
+            Monster = Instantiate(arrayToSpawn[prefabIndex]) as GameObject;
             Monster.transform.parent = transform;
             Monster.transform.localPosition = new Vector3(Random.Range(0f, distanceX) + startX, 0f, Random.Range(0f, distanceZ) + startZ);
 

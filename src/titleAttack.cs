@@ -55,18 +55,18 @@ public class titleAttack : MonoBehaviour {
 	void animateme() {		
 			// Random.Range with int arguments excludes the max, so this yields 0 or 1, a coin flip
 			// between hero and monster attacking.
-			int attacking=(int)Random.Range(0,2);
+			int attacking=Random.Range(0,2);
 			if (attacking==1) {
 				
 					// Yields 1 to 3, so swordStrike4 is never chosen here; the weight is the
 					// strike number plus one, 2 to 4.
-					int aSwordStriker=(int)Random.Range(1,4);
-					character.Blend ("swordStrike"+aSwordStriker, (aSwordStriker+1), 0.1f);
+					int strike=Random.Range(1,4);
+					character.Blend ("swordStrike"+strike, (strike+1), 0.1f);
 					monster.Blend ("gethit", 2, 0.5f);
 				
 			} else {
 				
-					int monsterAttacking=(int)Random.Range(0,2);
+					int monsterAttacking=Random.Range(0,2);
 					if (monsterAttacking==0) {
 						monster.Blend("attack", 2, 0.1f);
 					} else {
