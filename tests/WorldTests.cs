@@ -307,8 +307,7 @@ public class WorldTests : GameTest
 		Load("CHAPTER_1_TYPE_1"); Host.Wait(1);
 		Obj("Hero").transform.position = new Vector3(80, 0, 82);
 		Host.Wait(3);
-		GameObject spawner = GameObject.Find("SPAWN_BOSS");
-		Assert.Equal(spawns, spawner != null);
+		Assert.Equal(spawns, GameObject.Find("SPAWN_BOSS") != null);
 		if (!spawns) return;
 		List<monster> boss = Children("SPAWN_BOSS");
 		Assert.Single(boss);
